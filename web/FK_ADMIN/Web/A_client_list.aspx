@@ -1,0 +1,16 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="web_A_client_list" %>
+<html>
+<head>
+    <title>客户管理</title>
+    <link href="../../Skin/Grass_roots.css" rel="stylesheet" />
+</head>
+<body>
+    <form id="Form1" runat="server">
+        <table width="100%">
+            <tr><td class="A_title">客户管理</td></tr>
+            <tr><td id="FK_HTML" runat="server"></td></tr>
+            <tr><td><input type="submit" value="删除选中" /></td></tr>
+        </table>
+    </form>
+</body>
+</html>
