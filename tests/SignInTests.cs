@@ -75,6 +75,9 @@ public class SignInTests
         {
             Assert.Contains(group, browser.Html);
         }
+        // The group titles call showsubmenu(n), so the page as served defines it.
+        Assert.Contains("onclick=showsubmenu(1)", browser.Html);
+        Assert.Contains("function showsubmenu(n)", browser.Html);
     }
 
     [Fact]
