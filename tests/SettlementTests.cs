@@ -96,5 +96,10 @@ public class SettlementTests
         Assert.Contains("制单人：制单员", bill);
         Assert.Contains("联系地址：卖方地址", bill);
         Assert.Contains("联系电话：010-1234", bill);
+
+        // A zero place inside the total is written as 零.
+        string third = await NewEntry(browser, "客户", company, contact, "丙货", "1");
+        bill = await browser.Open("FK_ADMIN/Web/B_Print.aspx?printid=" + first + "," + second + "," + third);
+        Assert.Contains("商品总价大写：壹仟零壹元</td><td width=100 >1001元</td>", bill);
     }
 }

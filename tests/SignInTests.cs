@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Net;
+using System.Net.Http;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Xunit;
@@ -61,6 +62,15 @@ public class SignInTests
         // It expires at once, so the browser drops it.
         DateTime expires = DateTime.Parse(Regex.Match(cookie, "expires=([^;]*)").Groups[1].Value, CultureInfo.InvariantCulture);
         Assert.True(expires.ToUniversalTime() <= DateTime.UtcNow.AddSeconds(1), cookie);
+
+        // Under a name of two parts or an IP address the cookie names no domain, which a browser would refuse.
+        foreach (string host in new[] { "jxc.example", "127.0.0.1" })
+        {
+            var request = new HttpRequestMessage(HttpMethod.Get, new Uri(Browser.Root, "FK_ADMIN/Login.aspx?Action=Logout"));
+            request.Headers.Host = host;
+            var response = await new HttpClient().SendAsync(request);
+            Assert.DoesNotContain("domain=", response.Headers.GetValues("Set-Cookie").Single(c => c.StartsWith("YHMM=")));
+        }
     }
 
     [Fact]

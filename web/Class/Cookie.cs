@@ -30,10 +30,15 @@ public class Cookie
         {
             Domainstr = Domainstr + "." + hosts[i];
         }
-        Cookie.Domain = Domainstr;
+        // A name of two parts or an IP address has no parent domain to share the cookie with.
+        if (hosts.Length > 2 && Uri.CheckHostName(host) == UriHostNameType.Dns)
+        {
+            Cookie.Domain = Domainstr;
+        }
         //存个人参数
         Cookie["YongHu"] = YongHu;
         Cookie["MiMa"] = MiMa;
+        Cookie.HttpOnly = true;
         //加值并保存7天
         Cookie.Expires = DateTime.Now.AddDays(7);
         //保存到客户机
@@ -52,7 +57,10 @@ public class Cookie
         {
             Domainstr = Domainstr + "." + hosts[i];
         }
-        Cookie.Domain = Domainstr;
+        if (hosts.Length > 2 && Uri.CheckHostName(host) == UriHostNameType.Dns)
+        {
+            Cookie.Domain = Domainstr;
+        }
         Cookie["YongHu"] = "";
         Cookie["MiMa"] = "";
         Cookie.Expires = DateTime.Now.AddMinutes(0);
@@ -71,9 +79,13 @@ public class Cookie
         {
             Domainstr = Domainstr + "." + hosts[i];
         }
-        Cookie.Domain = Domainstr;
+        if (hosts.Length > 2 && Uri.CheckHostName(host) == UriHostNameType.Dns)
+        {
+            Cookie.Domain = Domainstr;
+        }
         Cookie["YongHu"] = HttpContext.Current.Request.Cookies["YHMM"]["YongHu"];
         Cookie["MiMa"] = HttpContext.Current.Request.Cookies["YHMM"]["MiMa"];
+        Cookie.HttpOnly = true;
         Cookie.Expires = DateTime.Now.AddMinutes(10);
 
         HttpContext.Current.Response.Cookies.Add(Cookie);

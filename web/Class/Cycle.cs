@@ -67,6 +67,8 @@ public class Cycle
     }
     public string ubbtohtml(string content)
     {
+        // The text is encoded first, so that only the UBB tags below become markup.
+        content = HttpUtility.HtmlEncode(content);
         content = System.Text.RegularExpressions.Regex.Replace(content, @"\r\n", "<br/>");
         content = System.Text.RegularExpressions.Regex.Replace(content, " ", " ");
         content = System.Text.RegularExpressions.Regex.Replace(content, @"\[b\](.+?)\[/b\]", "<b>$1</b>");
@@ -87,17 +89,18 @@ public class Cycle
     {
         content = System.Text.RegularExpressions.Regex.Replace(content, @"<br/>", "\r\n");
         content = System.Text.RegularExpressions.Regex.Replace(content, " ", " ");
-        content = System.Text.RegularExpressions.Regex.Replace(content, @"<b>$1</b>", @"\[b\](.+?)\[/b\]");
-        content = System.Text.RegularExpressions.Regex.Replace(content, @"<i>$1</i>", @"\[i\](.+?)\[/i\]");
-        content = System.Text.RegularExpressions.Regex.Replace(content, @"<u>$1</u>", @"\[u\](.+?)\[/u\]");
-        content = System.Text.RegularExpressions.Regex.Replace(content, @"<p class='load'>$1</p>", @"\[p\](.+?)\[/p\]");
-        content = System.Text.RegularExpressions.Regex.Replace(content, @"<align='left'>$1</align>", @"\[align=left\](.+?)\[/align\]");
-        content = System.Text.RegularExpressions.Regex.Replace(content, @"<align='center'>$1</align>", @"\[align=center\](.+?)\[/align\]");
-        content = System.Text.RegularExpressions.Regex.Replace(content, @"<align='right'>$1</align>", @"\[align=right\](.+?)\[/align\]");
-        content = System.Text.RegularExpressions.Regex.Replace(content, @"<a href='${url}' target=_blank>${url}</a>", @"\[url=(?<url>.+?)]\[/url]");
-        content = System.Text.RegularExpressions.Regex.Replace(content, @"<a href='${url}' target=_blank>${name}</a>", @"\[url=(?<url>.+?)](?<name>.+?)\[/url]");
-        content = System.Text.RegularExpressions.Regex.Replace(content, @"<div class=quote>${text}</div>", @"\[quote](?<text>.+?)\[/quote]");
-        content = System.Text.RegularExpressions.Regex.Replace(content, @"<img src='${img}' alt=''/>", @"\[img](?<img>.+?)\[/img]");
+        content = System.Text.RegularExpressions.Regex.Replace(content, @"<b>(.+?)</b>", "[b]$1[/b]");
+        content = System.Text.RegularExpressions.Regex.Replace(content, @"<i>(.+?)</i>", "[i]$1[/i]");
+        content = System.Text.RegularExpressions.Regex.Replace(content, @"<u>(.+?)</u>", "[u]$1[/u]");
+        content = System.Text.RegularExpressions.Regex.Replace(content, @"<p class='load'>(.+?)</p>", "[p]$1[/p]");
+        content = System.Text.RegularExpressions.Regex.Replace(content, @"<align='left'>(.+?)</align>", "[align=left]$1[/align]");
+        content = System.Text.RegularExpressions.Regex.Replace(content, @"<align='center'>(.+?)</align>", "[align=center]$1[/align]");
+        content = System.Text.RegularExpressions.Regex.Replace(content, @"<align='right'>(.+?)</align>", "[align=right]$1[/align]");
+        content = System.Text.RegularExpressions.Regex.Replace(content, @"<a href='(?<url>.+?)' target=_blank>\k<url></a>", "[url=${url}][/url]");
+        content = System.Text.RegularExpressions.Regex.Replace(content, @"<a href='(?<url>.+?)' target=_blank>(?<name>.+?)</a>", "[url=${url}]${name}[/url]");
+        content = System.Text.RegularExpressions.Regex.Replace(content, @"<div class=quote>(?<text>.+?)</div>", "[quote]${text}[/quote]");
+        content = System.Text.RegularExpressions.Regex.Replace(content, @"<img src='(?<img>.+?)' alt=''/>", "[img]${img}[/img]");
+        content = HttpUtility.HtmlDecode(content);
 
 
         return content;

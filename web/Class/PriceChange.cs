@@ -57,11 +57,12 @@ public class PriceChange
                 }
                 else
                 {
-                    for (int i = 0; i < intLen; i++)
+                    // The fraction is written in 角 and 分; digits past 分 have no unit and are left out.
+                    for (int i = 0; i < intLen && i < 2; i++)
                     {
                         strResult = strResult +
                             strRMB[Convert.ToInt32(strMoneyTemp.Substring(i, 1))] +
-                            strPrice[intMid - 2].ToString();
+                            strPrice[1 - i].ToString();
                         intMid--;
                     }
                 }
@@ -77,9 +78,10 @@ public class PriceChange
     private string StrForm(string strFrom)
     {
         bool blnMod = true;
+        int intStart = 0;
         while (blnMod)
         {
-            int intPoint = strFrom.IndexOf("零");
+            int intPoint = strFrom.IndexOf("零", intStart);
             if (intPoint != -1)
             {
                 if (strMast.Replace(strFrom.Substring(intPoint + 1, 1), "").Length < strMast.Length)
@@ -92,6 +94,17 @@ public class PriceChange
                     {
                         strFrom = strFrom.Remove(intPoint, 1);
                     }
+                }
+                else if (strFrom.Substring(intPoint + 1, 1) == "元")
+                {
+                    // 元 stays after a whole number; a zero whole number goes with it.
+                    strFrom = strFrom.Remove(intPoint, intPoint > 0 ? 1 : 2);
+                }
+                else if (intPoint + 2 < strFrom.Length && strFrom.Substring(intPoint + 2, 1) != "零")
+                {
+                    // A zero place before a further digit is written once as 零, without its unit.
+                    strFrom = strFrom.Remove(intPoint + 1, 1);
+                    intStart = intPoint + 1;
                 }
                 else
                 {

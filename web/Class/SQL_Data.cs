@@ -57,6 +57,7 @@ public class SQL_Data : IDisposable
             }
             catch (Exception ex)
             {
+                throw;
             }
         }
     }
@@ -102,7 +103,7 @@ public class SQL_Data : IDisposable
         }
         catch (Exception ex)
         {
-            dr = null;
+            throw;
         }
         return dr;
     }
@@ -118,6 +119,7 @@ public class SQL_Data : IDisposable
         }
         catch (Exception ex)
         {
+            throw;
         }
         finally
         {
@@ -208,8 +210,14 @@ public class SQL_Data : IDisposable
         DataSet ds = new DataSet();
         OleDbDataAdapter da = new OleDbDataAdapter(ACC_SQL, ConnectionString);
         OleDbCommandBuilder sb = new OleDbCommandBuilder(da);
-        da.Fill(ds, ACC_SQL);
-        Close();
+        try
+        {
+            da.Fill(ds, ACC_SQL);
+        }
+        finally
+        {
+            Close();
+        }
         return ds.Tables[ACC_SQL];
     }
     public DataRow ReadRow(string ACC_SQL)
@@ -218,8 +226,14 @@ public class SQL_Data : IDisposable
         DataSet ds = new DataSet();
         OleDbDataAdapter da = new OleDbDataAdapter(ACC_SQL, ConnectionString);
         OleDbCommandBuilder sb = new OleDbCommandBuilder(da);
-        da.Fill(ds, ACC_SQL);
-        Close();
+        try
+        {
+            da.Fill(ds, ACC_SQL);
+        }
+        finally
+        {
+            Close();
+        }
         try
         {
             return ds.Tables[ACC_SQL].Rows[0];
@@ -232,9 +246,15 @@ public class SQL_Data : IDisposable
     public int ACC_SQL(string ACC_SQL)
     {
         Open();
-        OleDbCommand C = new OleDbCommand(ACC_SQL, Connection);
-        int S = C.ExecuteNonQuery();
-        Close();
-        return S;
+        try
+        {
+            OleDbCommand C = new OleDbCommand(ACC_SQL, Connection);
+            int S = C.ExecuteNonQuery();
+            return S;
+        }
+        finally
+        {
+            Close();
+        }
     }
 }

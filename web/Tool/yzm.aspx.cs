@@ -51,7 +51,7 @@ public partial class Tool_YZM : System.Web.UI.Page
         Bitmap bitmap = new Bitmap(100, 40);//创建Bitmap（位图类）
         Graphics graphics = Graphics.FromImage(bitmap);//创建绘图对象
         LinearGradientBrush gBr = new LinearGradientBrush(new Point(0, rnd.Next(60)), new Point(rnd.Next(50) + 10, 40),
-            colors[rnd.Next(colors1.Length)], colors[rnd.Next(colors.Length)]);
+            colors[rnd.Next(colors.Length)], colors[rnd.Next(colors.Length)]);
         graphics.Clear(Color.FromArgb(250, 253, 215));//清空画布       
         //绘制背景线条
         for (int j = 0; j < 150; j++)
@@ -60,7 +60,10 @@ public partial class Tool_YZM : System.Web.UI.Page
             int y1 = rnd.Next(40);
             int x2 = rnd.Next(100);
             int y2 = rnd.Next(40);
-            graphics.DrawLine(new Pen(colors1[rnd.Next(colors1.Length)], 2), x1, y1, x2, y2);
+            using (Pen pen = new Pen(colors1[rnd.Next(colors1.Length)], 2))
+            {
+                graphics.DrawLine(pen, x1, y1, x2, y2);
+            }
         }
 
         // Each glyph sits 20 pixels to the right of the previous one, so four characters span
@@ -69,8 +72,10 @@ public partial class Tool_YZM : System.Web.UI.Page
         {
             //更改字体，更改颜色（粉红）
             string f = fonts[rnd.Next(fonts.Length)];
-            Font font = new Font( f, 20,FontStyle.Bold);
-            graphics.DrawString((i[j].ToString()), font, gBr, j * 20, 5);
+            using (Font font = new Font( f, 20,FontStyle.Bold))
+            {
+                graphics.DrawString((i[j].ToString()), font, gBr, j * 20, 5);
+            }
         }
 
         //随机划点
@@ -85,7 +90,10 @@ public partial class Tool_YZM : System.Web.UI.Page
         }
         //画个边框
         Color bcolor = colors[rnd.Next(colors.Length)];
-        graphics.DrawRectangle(new Pen(bcolor), 0, 0, bitmap.Width - 1, bitmap.Height - 1);
+        using (Pen pen = new Pen(bcolor))
+        {
+            graphics.DrawRectangle(pen, 0, 0, bitmap.Width - 1, bitmap.Height - 1);
+        }
 
         #region 背面代码
         // These headers stop browsers and proxies from caching the image; a cached image would no
@@ -109,6 +117,7 @@ public partial class Tool_YZM : System.Web.UI.Page
         {
             bitmap.Dispose();
             graphics.Dispose();
+            gBr.Dispose();
         }
         #endregion
     }

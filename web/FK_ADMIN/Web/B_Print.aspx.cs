@@ -75,7 +75,7 @@ public partial class web_B_Print : System.Web.UI.Page
         PriceChange PC = new PriceChange();
         // The same integer total feeds both the capital-numeral text and the figure beside it, so
         // the two always agree.
-        TableShow += "<tr><td colspan=\"6\" align=\"left\" width=600>商品总价大写：" + PC.PCget(REZ.ToString()) + "元</td><td width=100 >" + REZ + "元</td><td width=200 >&nbsp;</td></tr></table>";
+        TableShow += "<tr><td colspan=\"6\" align=\"left\" width=600>商品总价大写：" + PC.PCget(REZ.ToString()) + "</td><td width=100 >" + REZ + "元</td><td width=200 >&nbsp;</td></tr></table>";
 
 
 
