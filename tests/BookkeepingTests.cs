@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Xunit;
@@ -103,8 +104,8 @@ public class BookkeepingTests
 
         await browser.Submit(Fields("Button1", "全部"));
         Assert.Contains("<td>" + summary + "</td>", browser.Html);
-        string total = Regex.Match(browser.Html, "<td>总计</td>\\s*<td>(-?\\d+)元</td>").Groups[1].Value;
-        Assert.True(int.Parse(total) >= 40, total);
+        string total = Regex.Match(browser.Html, "<td>总计</td>\\s*<td>(-?[\\d.]+)元</td>").Groups[1].Value;
+        Assert.True(decimal.Parse(total, CultureInfo.InvariantCulture) >= 40, total);
 
         // An unsettled income entry: in 未结算收入, not in 支出.
         await browser.Submit(Fields("count", "count3"), "count3");
@@ -117,5 +118,10 @@ public class BookkeepingTests
             "ZList1", yesterday.Year.ToString(), "ZList2", yesterday.Month.ToString(), "ZList3", yesterday.Day.ToString(), "Button1", "全部"));
         Assert.Contains("<td>总计</td>", browser.Html);
         Assert.DoesNotContain("<td>" + summary + "</td>", browser.Html);
+
+        // A day that the month lacks counts as the month's last day.
+        await browser.Submit(Fields("YList1", "2020", "YList2", "2", "YList3", "30",
+            "ZList1", today.Year.ToString(), "ZList2", "2", "ZList3", "30", "Button1", "全部"));
+        Assert.Contains("<td>总计</td>", browser.Html);
     }
 }

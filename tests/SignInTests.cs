@@ -16,7 +16,7 @@ public class SignInTests
     public async Task SignedOutVisitorIsSentToLogin()
     {
         var browser = new Browser(signedIn: false);
-        foreach (string page in new[] { "", "FK_ADMIN/Left.aspx", "FK_ADMIN/Web/A_accout_list.aspx" })
+        foreach (string page in new[] { "", "FK_ADMIN/Left.aspx", "FK_ADMIN/Web/A_accout_list.aspx", "FK_ADMIN/Web/B_Print.aspx?printid=1" })
         {
             await browser.Open(page);
             Assert.Equal(HttpStatusCode.Found, browser.Response.StatusCode);

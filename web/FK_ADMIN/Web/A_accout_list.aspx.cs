@@ -23,8 +23,8 @@ public partial class web_A_accout_list : System.Web.UI.Page
         string qur = "Select * from jxc_account order by account_Id desc";
         if (!this.Page.IsPostBack)
         {
-           // The table is built only on the first request, so after the void post-back the grid is
-           // not redrawn. The new status appears on the next GET.
+           // The table is built here on the first request, and after the void post-back below, so
+           // that it shows the new status.
            Ye(qur, so);//第一次 
         }
         //--------------作废选中的记录
@@ -69,6 +69,10 @@ public partial class web_A_accout_list : System.Web.UI.Page
                 qur = "update jxc_account set account_status=3 where account_Id in (" + ids + ")";
                 DB.ACC_SQL(qur);
             }
+        }
+        if (this.Page.IsPostBack)
+        {
+            Ye("Select * from jxc_account order by account_Id desc", so);
         }
         
     }

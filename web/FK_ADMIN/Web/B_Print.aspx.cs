@@ -14,6 +14,11 @@ public partial class web_B_Print : System.Web.UI.Page
 
     protected void Page_Load(object sender, EventArgs e)
     {
+        Cookie Coo = new Cookie();
+        if (Coo.YongHu() == "")
+        {
+            Response.Redirect("~/FK_ADMIN/Login.aspx");
+        }
         List<string> ids = new List<string>();
         foreach (string id in (Request.QueryString["printid"] ?? "").Split(','))
         {
@@ -51,7 +56,7 @@ public partial class web_B_Print : System.Web.UI.Page
 
         /*显示表头*/
         int REnum = dt.Rows.Count;
-        int REZ = 0;
+        decimal REZ = 0;
         TableShow += "<table width=900  border=\"1\" cellspacing=\"0\"><tr><td width=100>序号</td><td width=100>日期</td><td width=300 >物品名称摘要</td><td width=100 >单价</td><td width=100 >数量</td><td width=100 >单位</td><td width=100 >小计</td><td width=200 >备注</td></tr>";
 
         /*内容*/
@@ -61,9 +66,7 @@ public partial class web_B_Print : System.Web.UI.Page
             DataRow drR = dt.Rows[R];
             ii += 1;
             TableShow += "<tr><td width=100>" + ii + "</td><td width=100>" + Convert.ToDateTime(drR["account_data"].ToString()).ToShortDateString().ToString() + "</td><td width=300>" + HttpUtility.HtmlEncode(drR["account_name"].ToString()) + "</td><td width=100 >" + HttpUtility.HtmlEncode(drR["account_danjia"].ToString()) + "元</td><td width=100 >" + HttpUtility.HtmlEncode(drR["account_shuliang"].ToString()) + "</td><td width=100 >" + HttpUtility.HtmlEncode(drR["account_danwei"].ToString()) + "</td><td width=100 >" + HttpUtility.HtmlEncode(drR["account_price"].ToString()) + "元</td><td width=200>&nbsp;</td></tr>";
-            // Each subtotal is converted to an int before it is added, so a fractional price is
-            // rounded first. For example, 12.5 becomes 12 under Convert's round-half-to-even.
-            REZ += Convert.ToInt32(drR["account_price"]);
+            REZ += Convert.ToDecimal(drR["account_price"]);
         }
         // This pads the table to five rows. Two records get three blank rows, and five or more get
         // none.
@@ -73,8 +76,8 @@ public partial class web_B_Print : System.Web.UI.Page
         }
         //合计
         PriceChange PC = new PriceChange();
-        // The same integer total feeds both the capital-numeral text and the figure beside it, so
-        // the two always agree.
+        // The same total feeds both the capital-numeral text and the figure beside it, so the two
+        // always agree.
         TableShow += "<tr><td colspan=\"6\" align=\"left\" width=600>商品总价大写：" + PC.PCget(REZ.ToString()) + "</td><td width=100 >" + REZ + "元</td><td width=200 >&nbsp;</td></tr></table>";
 
 

@@ -25,10 +25,15 @@ public partial class web_B_accout_list : System.Web.UI.Page
             // The company list is filled only on the first load, so a postback keeps the user's
             // choice.
             list_typelist1();
+            // A pager link shows another page of the list this page showed last.
+            if (Request.QueryString["page"] != null && Session[Request.Path] != null)
+            {
+                Ye(Session[Request.Path].ToString(), "");
+            }
         }
         // Ticked checkboxes all share the name Id, so the form posts their values as one
-        // comma-joined string; any post that carries it settles entries.
-        if (Request.Form["Id"] != null)
+        // comma-joined string; the settle button's post settles those entries.
+        if (Request.Form["Id"] != null && Request.Form["Button2"] != null)
         {
             SQL_Data SQL = new SQL_Data();
             //开始验证用户输入的相关信息
@@ -157,6 +162,7 @@ public partial class web_B_accout_list : System.Web.UI.Page
 
 
         DataTable dt = SQL.ReadTable(Sql);  //数据集
+        Session[Request.Path] = Sql;
 
         int page = 0;                                                                                //定义页数 默认为0
         if (Request.QueryString["page"] != null)
@@ -172,8 +178,8 @@ public partial class web_B_accout_list : System.Web.UI.Page
         int all = dt.Rows.Count;                                                                      //获取记录总数
         int num = 60;                                                                               //单页显示记录个数
         // The pager gets the total, the page size, the current page and the base link to build on.
-        Ab.Page_FY(all, num, page, "B_accout_list.aspx?" + pps);
-        int Auii = 0;
+        string Fy = Ab.Page_FY(all, num, page, Request.Path + "?" + pps);
+        decimal Auii = 0;
         for (int i = 0; i < num; i++)
         {
 
@@ -227,8 +233,6 @@ public partial class web_B_accout_list : System.Web.UI.Page
 
             Htd = new HtmlTableCell();
             Htd.InnerHtml = HttpUtility.HtmlEncode(dr["account_price"].ToString());
-            // The total adds up only the rows shown on the current page, not the whole result.
-            Auii +=Convert.ToInt32( dr["account_price"]);
             Htr.Controls.Add(Htd);
             Htd = new HtmlTableCell();
             Htd.InnerHtml = HttpUtility.HtmlEncode(dr["account_data"].ToString());
@@ -256,6 +260,11 @@ public partial class web_B_accout_list : System.Web.UI.Page
             Hta.Rows.Add(Htr);
 
         }
+        // The total adds up every entry of the list, not only this page's.
+        foreach (DataRow dr in dt.Rows)
+        {
+            Auii += Convert.ToDecimal(dr["account_price"]);
+        }
         Htr = new HtmlTableRow();
         Htr.Attributes["class"] = "list_tdD";
 
@@ -269,7 +278,7 @@ public partial class web_B_accout_list : System.Web.UI.Page
         Htd.InnerHtml = Auii+"元";
         Htr.Controls.Add(Htd);
         Htd = new HtmlTableCell();
-        Htd.InnerHtml ="";
+        Htd.InnerHtml = Fy;
         Htd.Height = "30";
         // Two cells plus this span of 11 match the 13 header columns.
         Htd.ColSpan =11;

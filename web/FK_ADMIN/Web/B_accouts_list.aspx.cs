@@ -67,6 +67,7 @@ public class web_B_accouts_list : System.Web.UI.Page, System.Web.SessionState.IR
         SQL_Data datanet = new SQL_Data();
         Cycle cyc = new Cycle();
 		DataTable dataTable = datanet.ReadTable(Sql);
+		Session[Request.Path] = Sql;
 
 		int page=0;
         if ((Request.QueryString["page"] != null) && cyc.IsNumber(Request.QueryString["page"])) 
@@ -74,11 +75,11 @@ public class web_B_accouts_list : System.Web.UI.Page, System.Web.SessionState.IR
 		    page=System.Convert.ToInt16(Request.QueryString["page"]);
 	    }
 		int NumPage=dataTable.Rows.Count;             
-		// The pager links point at B_accout_list.aspx with pps appended as the query string. pps
-		// is always empty in the calls shown.
-		cyc.Page_FY(NumPage,60,page,"B_accout_list.aspx?"+pps);  
+		// The pager links point back at this page, which shows the next page of the list it keeps
+		// in the session; pps is always empty in the calls shown.
+		string pager=cyc.Page_FY(NumPage,60,page,"B_accouts_list.aspx?"+pps);  
 
-		int total=0;
+		decimal total=0;
 		
 		for(int i=0;i<60;i++)
 		{       
@@ -135,10 +136,6 @@ public class web_B_accouts_list : System.Web.UI.Page, System.Web.SessionState.IR
 				
 				cell = new HtmlTableCell();
 				cell.InnerHtml=HttpUtility.HtmlEncode(dataRow["account_price"].ToString());
-				// Only rows on the current page are added, so the grand total covers this page and
-				// not the whole result. Convert.ToInt32 rounds a fractional price to the nearest
-				// whole number, with ties going to the even one (2.5 becomes 2).
-				total=total + System.Convert.ToInt32(dataRow["account_price"]);
 				row.Controls.Add(cell);
 				
 				cell = new HtmlTableCell();
@@ -164,6 +161,11 @@ public class web_B_accouts_list : System.Web.UI.Page, System.Web.SessionState.IR
 				row.Controls.Add(cell);
 				table.Rows.Add(row);				
 		 }
+		// The grand total adds up every record of the result, not only this page's.
+		foreach (DataRow dataRow in dataTable.Rows)
+		{
+			total=total + System.Convert.ToDecimal(dataRow["account_price"]);
+		}
 		 
 		row = new HtmlTableRow();
 		row.Attributes[ "class" ] = "list_tdD";
@@ -175,7 +177,7 @@ public class web_B_accouts_list : System.Web.UI.Page, System.Web.SessionState.IR
 		cell.InnerHtml=total+"元";
 		row.Controls.Add(cell);
 		cell = new HtmlTableCell();
-		cell.InnerHtml="";
+		cell.InnerHtml=pager;
 		cell.Height="30";
 		// The two cells before it plus these 10 columns make 12, matching the header row.
 		cell.ColSpan=10;
@@ -230,6 +232,10 @@ public class web_B_accouts_list : System.Web.UI.Page, System.Web.SessionState.IR
 
         cs_name.Items.Clear();
         ListItem item = new ListItem();       
+        // "无" comes first, as on the first load, so the list is never left empty.
+        item.Value = "0";
+        item.Text = "无";
+        cs_name.Items.Add(item);
 
         for (int i = 1; i < dataTable.Rows.Count + 1; i++)
         {
@@ -277,6 +283,11 @@ public class web_B_accouts_list : System.Web.UI.Page, System.Web.SessionState.IR
         if (!this.Page.IsPostBack)
         {           
             list_typelist1();
+            // A pager link shows another page of the list this page showed last.
+            if (Request.QueryString["page"] != null && Session[Request.Path] != null)
+            {
+                Ye(Session[Request.Path].ToString(), "");
+            }
         }
 
         // This runs on every request, postbacks included, so any submit with a box ticked goes to

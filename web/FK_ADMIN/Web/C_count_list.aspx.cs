@@ -38,6 +38,11 @@ public class web_Count : System.Web.UI.Page
         if (!this.Page.IsPostBack)
         {
             alist();
+            // A pager link shows another page of the list this page showed last.
+            if (Request.QueryString["page"] != null && Session[Request.Path] != null)
+            {
+                Ye(Session[Request.Path].ToString(), "");
+            }
         }
 
     }
@@ -88,6 +93,7 @@ public class web_Count : System.Web.UI.Page
         SQL_Data SData = new SQL_Data();
         Cycle Cy = new Cycle();
         DataTable Dt1 = SData.ReadTable(Sql);
+        Session[Request.Path] = Sql;
         int PP = 0;
         if (Request.QueryString["page"] != null)
         {
@@ -101,9 +107,9 @@ public class web_Count : System.Web.UI.Page
 
         int Sums = Dt1.Rows.Count;
 
-        string Fy = Cy.Page_FY(Sums, 60, PP, "A_accout_list.aspx?" + pps);
+        string Fy = Cy.Page_FY(Sums, 60, PP, "C_count_list.aspx?" + pps);
 
-        int portSums = 0;
+        decimal portSums = 0;
         for (int I = 0; I < 60; I++)
         {
             int P = PP * 60 + I;
@@ -142,8 +148,6 @@ public class web_Count : System.Web.UI.Page
             C0 = new HtmlTableCell();
             C0.InnerText = Dt["account_price"].ToString();
             Rw1.Controls.Add(C0);
-            portSums += Convert.ToInt32(Dt["account_price"]);
-
             Rw1.Controls.Add(C0);
             C0 = new HtmlTableCell();
             C0.InnerText = Dt["account_data"].ToString();
@@ -177,7 +181,11 @@ public class web_Count : System.Web.UI.Page
 
             T1.Rows.Add(Rw1);
         }
-        
+        // The total covers every entry of the range, not only this page's.
+        foreach (DataRow Dt in Dt1.Rows)
+        {
+            portSums += Convert.ToDecimal(Dt["account_price"]);
+        }
         Rw1 = new HtmlTableRow();
         Rw1.Attributes["class"] = "list_tdD";
         C0 = new HtmlTableCell();
@@ -261,8 +269,9 @@ public class web_Count : System.Web.UI.Page
         string Sql = "";
         string Data1 = "";
         string Data2 = "";
-        Data1 = YList1.SelectedValue.ToString() + "-" + YList2.SelectedValue.ToString() + "-" + YList3.SelectedValue.ToString();
-        Data2 = ZList1.SelectedValue.ToString() + "-" + ZList2.SelectedValue.ToString() + "-" + ZList3.SelectedValue.ToString();
+        // A day past the end of the chosen month counts as the month's last day.
+        Data1 = YList1.SelectedValue.ToString() + "-" + YList2.SelectedValue.ToString() + "-" + Math.Min(Convert.ToInt32(YList3.SelectedValue), DateTime.DaysInMonth(Convert.ToInt32(YList1.SelectedValue), Convert.ToInt32(YList2.SelectedValue)));
+        Data2 = ZList1.SelectedValue.ToString() + "-" + ZList2.SelectedValue.ToString() + "-" + Math.Min(Convert.ToInt32(ZList3.SelectedValue), DateTime.DaysInMonth(Convert.ToInt32(ZList1.SelectedValue), Convert.ToInt32(ZList2.SelectedValue)));
         DateTime RQ = Convert.ToDateTime(Data2);
         DateTime RQ1;
         RQ1 = RQ.AddDays(1);
@@ -275,8 +284,8 @@ public class web_Count : System.Web.UI.Page
         string Sql = "";
         string Data1 = "";
         string Data2 = "";
-        Data1 = YList1.SelectedValue.ToString() + "-" + YList2.SelectedValue.ToString() + "-" + YList3.SelectedValue.ToString();
-        Data2 = ZList1.SelectedValue.ToString() + "-" + ZList2.SelectedValue.ToString() + "-" + ZList3.SelectedValue.ToString();
+        Data1 = YList1.SelectedValue.ToString() + "-" + YList2.SelectedValue.ToString() + "-" + Math.Min(Convert.ToInt32(YList3.SelectedValue), DateTime.DaysInMonth(Convert.ToInt32(YList1.SelectedValue), Convert.ToInt32(YList2.SelectedValue)));
+        Data2 = ZList1.SelectedValue.ToString() + "-" + ZList2.SelectedValue.ToString() + "-" + Math.Min(Convert.ToInt32(ZList3.SelectedValue), DateTime.DaysInMonth(Convert.ToInt32(ZList1.SelectedValue), Convert.ToInt32(ZList2.SelectedValue)));
         DateTime RQ = Convert.ToDateTime(Data2);
         DateTime RQ1;
         RQ1 = RQ.AddDays(1);
@@ -288,8 +297,8 @@ public class web_Count : System.Web.UI.Page
         string Sql = "";
         string Data1 = "";
         string Data2 = "";
-        Data1 = YList1.SelectedValue.ToString() + "-" + YList2.SelectedValue.ToString() + "-" + YList3.SelectedValue.ToString();
-        Data2 = ZList1.SelectedValue.ToString() + "-" + ZList2.SelectedValue.ToString() + "-" + ZList3.SelectedValue.ToString();
+        Data1 = YList1.SelectedValue.ToString() + "-" + YList2.SelectedValue.ToString() + "-" + Math.Min(Convert.ToInt32(YList3.SelectedValue), DateTime.DaysInMonth(Convert.ToInt32(YList1.SelectedValue), Convert.ToInt32(YList2.SelectedValue)));
+        Data2 = ZList1.SelectedValue.ToString() + "-" + ZList2.SelectedValue.ToString() + "-" + Math.Min(Convert.ToInt32(ZList3.SelectedValue), DateTime.DaysInMonth(Convert.ToInt32(ZList1.SelectedValue), Convert.ToInt32(ZList2.SelectedValue)));
         DateTime RQ = Convert.ToDateTime(Data2);
         DateTime RQ1;
         RQ1 = RQ.AddDays(1);
@@ -302,8 +311,8 @@ public class web_Count : System.Web.UI.Page
         string Sql = "";
         string Data1 = "";
         string Data2 = "";
-        Data1 = YList1.SelectedValue.ToString() + "-" + YList2.SelectedValue.ToString() + "-" + YList3.SelectedValue.ToString();
-        Data2 = ZList1.SelectedValue.ToString() + "-" + ZList2.SelectedValue.ToString() + "-" + ZList3.SelectedValue.ToString();
+        Data1 = YList1.SelectedValue.ToString() + "-" + YList2.SelectedValue.ToString() + "-" + Math.Min(Convert.ToInt32(YList3.SelectedValue), DateTime.DaysInMonth(Convert.ToInt32(YList1.SelectedValue), Convert.ToInt32(YList2.SelectedValue)));
+        Data2 = ZList1.SelectedValue.ToString() + "-" + ZList2.SelectedValue.ToString() + "-" + Math.Min(Convert.ToInt32(ZList3.SelectedValue), DateTime.DaysInMonth(Convert.ToInt32(ZList1.SelectedValue), Convert.ToInt32(ZList2.SelectedValue)));
         DateTime RQ = Convert.ToDateTime(Data2);
         DateTime RQ1;
         RQ1 = RQ.AddDays(1);
