@@ -63,6 +63,10 @@ public class SettingsTests
         await browser.Open("FK_ADMIN/Web/A_Pass.aspx");
         await browser.Submit(Fields("YPass", Browser.Password, "EPass", "newpass1", "EPasstoo", "newpass2", "Const_save", "保存"));
         Assert.Contains("alert('对不起，确认密码和原密码不一致，请重新输入！');history.go(-1);", browser.Html);
+
+        await browser.Open("FK_ADMIN/Web/A_Pass.aspx");
+        await browser.Submit(Fields("YPass", Browser.Password, "EPass", "", "EPasstoo", "", "Const_save", "保存"));
+        Assert.Contains("alert('对不起，密码不能少于6个字符，请重新输入！');history.go(-1);", browser.Html);
         Assert.Contains("账\u3000号：admin", await new Browser().Open("FK_ADMIN/Left.aspx"));
     }
 
@@ -92,6 +96,22 @@ public class SettingsTests
         Assert.Contains("菜单：[" + sub + "] 添加成功！", browser.Html);
         list = await browser.Open("FK_ADMIN/Web/A_Class_list.aspx");
         Assert.Matches("<td>" + first + "</td>.*?一级菜单.*?<tr class=\"list_tdX\" align=\"center\"><td>" + sub + "</td>.*?二级菜单", list);
+
+        // A second sub-entry goes after the first one, and its up link puts it before.
+        string sub2 = Browser.Unique("子菜单");
+        await browser.Open("FK_ADMIN/Web/A_Class.aspx?Action=Add_D&Id=" + firstId);
+        await browser.Submit(Fields("Menu_Name", sub2, "Menu_Url", "Web/sub.aspx?a=1&b=2", "submit_save", "保存"));
+        list = await browser.Open("FK_ADMIN/Web/A_Class_list.aspx");
+        Assert.Contains("<td>Web/sub.aspx?a=1&amp;b=2</td>", list);
+        list = await browser.Open("FK_ADMIN/Web/" + Regex.Match(list, "A_Class_list.aspx\\?Action=up&Id=" + MenuId(list, sub2) + "&S=\\d+").Value);
+        Assert.True(list.IndexOf("<td>" + sub2 + "</td>") < list.IndexOf("<td>" + sub + "</td>"));
+
+        // Saving a sub-entry's form keeps its parent and its 属性.
+        string subId = MenuId(list, sub);
+        await browser.Open("FK_ADMIN/Web/A_Class_list.aspx?Action=Flag&Id=" + subId + "&Pass=1");
+        await browser.Open("FK_ADMIN/Web/A_Class.aspx?Action=Edit&Id=" + subId);
+        await browser.Submit(Fields("Menu_Name", sub, "submit_save", "保存"));
+        Assert.Matches("<td>" + sub + "</td>.*?二级菜单.*?Action=Flag&Id=" + subId + "&Pass=0>", await browser.Open("FK_ADMIN/Web/A_Class_list.aspx"));
 
         await browser.Open("FK_ADMIN/Web/A_Class.aspx?Action=Edit&Id=" + secondId);
         Assert.Contains("value=\"" + second + "\"", browser.Html);

@@ -43,18 +43,34 @@ public class web_A_Class : System.Web.UI.Page
             {
                 var ReadSql = new SQL_Data();
                 // ToSqlInt reduces the Id to digits before it is joined into the query. If no row
-                // matches (for example Id 0 from a bad value), Rows[0] throws.
+                // matches (for example Id 0 from a bad value), the error page says so.
                 DataTable Dt = ReadSql.ReadTable("select * from JXC_SHOP_CLASS where Class_ID=" + ToSqlInt(Request.QueryString["Id"]) + "");
+                if (Dt.Rows.Count == 0)
+                {
+                    Response.Redirect("/tool/error.aspx?title=\"页面不存在\"");
+                }
                 Menu_Name.Text = Dt.Rows[0]["Class_MingCheng"].ToString();
                 Menu_Url.Text = Dt.Rows[0]["Class_Url"].ToString();
                 ParentID.Visible = true;
                 ParentIDT.Visible = false;
                 list_typelist();
+                // The entry's own parent and 属性 are shown, so that saving keeps them.
+                ListItem Parent = ParentID.Items.FindByValue(Dt.Rows[0]["Class_JiChengID"].ToString());
+                if (Parent != null)
+                {
+                    Parent.Selected = true;
+                }
+                Menu_FlagA.Checked = Dt.Rows[0]["Class_Quanxin"].ToString() == "1";
+                Menu_FlagB.Checked = !Menu_FlagA.Checked;
             }
             else if (Request.QueryString["Action"] == "Add_D")
             {
                 var ReadSql = new SQL_Data();
                 DataTable Dt = ReadSql.ReadTable("select * from JXC_SHOP_CLASS where Class_ID=" + ToSqlInt(Request.QueryString["Id"]) + "");
+                if (Dt.Rows.Count == 0)
+                {
+                    Response.Redirect("/tool/error.aspx?title=\"页面不存在\"");
+                }
                 // When adding a sub-entry, the parent is fixed by the query-string Id. It is shown
                 // read-only in place of the drop-down.
                 ParentIDT.Visible = true;
@@ -280,7 +296,7 @@ public class web_A_Class : System.Web.UI.Page
         }
 
         int PaiXu;
-        DataTable OrderTable = SaveSql.ReadTable("Select * From JXC_SHOP_CLASS where Class_JiChengID=" + ToSqlInt(ParentID.SelectedValue) + " order by Class_PaiXu desc");
+        DataTable OrderTable = SaveSql.ReadTable("Select * From JXC_SHOP_CLASS where Class_JiChengID=" + ToSqlInt(Request.QueryString["Id"]) + " order by Class_PaiXu desc");
         if (OrderTable.Rows.Count == 0)
         {
             PaiXu = OrderTable.Rows.Count;

@@ -122,8 +122,8 @@ public partial class web_A_Class_list : System.Web.UI.Page
         {    
              ID=ID+1;           
             Str = Str + "<tr class=\"list_tdD\" align=\"center\">";
-            Str = Str + "<td>" + Coner["Class_MingCheng"].ToString() + "</td>";
-            Str = Str + "<td>" + Coner["Class_Url"].ToString() + "</td>";
+            Str = Str + "<td>" + HttpUtility.HtmlEncode(Coner["Class_MingCheng"].ToString()) + "</td>";
+            Str = Str + "<td>" + HttpUtility.HtmlEncode(Coner["Class_Url"].ToString()) + "</td>";
             Str = Str + "<td align =left>";
             if (ID == Contac1.Rows.Count && ID == 1)
             {
@@ -161,8 +161,8 @@ public partial class web_A_Class_list : System.Web.UI.Page
             foreach (DataRow Coner2 in Contac2.Rows)
             {
                 Str = Str + "<tr class=\"list_tdX\" align=\"center\">";
-                Str = Str + "<td>" + Coner2["Class_MingCheng"].ToString() + "</td>";
-                Str = Str + "<td>" + Coner2["Class_Url"].ToString() + "</td>";
+                Str = Str + "<td>" + HttpUtility.HtmlEncode(Coner2["Class_MingCheng"].ToString()) + "</td>";
+                Str = Str + "<td>" + HttpUtility.HtmlEncode(Coner2["Class_Url"].ToString()) + "</td>";
               Str = Str + "<td align =right >";
 
               ID2 = ID2 + 1;

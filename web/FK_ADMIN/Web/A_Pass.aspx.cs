@@ -29,7 +29,7 @@ public partial class web_A_Pass : System.Web.UI.Page
         string strError = "";
         bool isError = false;
         string admin = (ck.YongHu() ?? "").Replace("'", "''");
-        if (EPass.Text.Trim().Length < 6 && EPass.Text.Trim()!="")
+        if (EPass.Text.Trim().Length < 6)
         {
             strError = "对不起，密码不能少于6个字符，请重新输入！" ;
             isError = true;

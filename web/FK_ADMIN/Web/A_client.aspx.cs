@@ -35,8 +35,12 @@ public partial class web_A_client : System.Web.UI.Page
                 int.TryParse(Request.QueryString["Id"], out Client_Id);
                 SQL_Data Fol_Data = new SQL_Data();
                 // Client_Id stays 0 when the Id query value is missing or not a number, so a
-                // missing row makes Rows[0] throw rather than show an empty form.
+                // missing row gets the error page rather than an empty form.
                 DataTable Fol_Db = Fol_Data.ReadTable("select * from jxc_client where client_Id=" + Client_Id);
+                if (Fol_Db.Rows.Count == 0)
+                {
+                    Response.Redirect("/tool/error.aspx?title=\"页面不存在\"");
+                }
                 Const_0.Text = Fol_Db.Rows[0]["client_name"].ToString();
                 Const_1.Text = Fol_Db.Rows[0]["client_company"].ToString();
                 Const_2.Text = Fol_Db.Rows[0]["client_weburl"].ToString();
@@ -122,9 +126,7 @@ public partial class web_A_client : System.Web.UI.Page
         }
         else
         {
-            // Alert_message is still empty here because validation passed, so a failed save shows
-            // an empty alert before going back.
-            string str = "<script language='javascript'>alert('" + Alert_message + "');history.go(-1);</script>";
+            string str = "<script language='javascript'>alert('未知的失败');history.go(-1);</script>";
             Response.Write(str);
         }
 
@@ -179,7 +181,7 @@ public partial class web_A_client : System.Web.UI.Page
         }
         else
         {
-            string str = "<script language='javascript'>alert('" + Alert_message + "');history.go(-1);</script>";
+            string str = "<script language='javascript'>alert('未知的失败');history.go(-1);</script>";
             Response.Write(str);
         }
 

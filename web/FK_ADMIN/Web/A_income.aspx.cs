@@ -33,7 +33,11 @@ public partial class web_A_income : System.Web.UI.Page
                 // The Id is always a number here, since TryParse leaves 0 when the query value is
                 // missing or not an integer, so only a whole number reaches the SQL text.
                 DataTable Banner = SQL.ReadTable("select * from jxc_income_pay where income_id=" + Id);
-                // Reads row 0 without a count check; an Id that matches no record throws here.
+                // An Id that matches no record gets the error page.
+                if (Banner.Rows.Count == 0)
+                {
+                    Response.Redirect("/tool/error.aspx?title=\"页面不存在\"");
+                }
                 this.income_pay_name.Text = Banner.Rows[0]["income_pay_name"].ToString();
                 this.income_pay_text.Text = Banner.Rows[0]["income_pay_text"].ToString();
                 // Matches the dropdown by display text, not value; every item with equal text is

@@ -35,6 +35,10 @@ public partial class web_A_sever : System.Web.UI.Page
                 // sever_Id=0 rather than failing here.
                 int.TryParse(Request.QueryString["Id"], out id);
                 DataTable dt = sql_list.ReadTable("select * from jxc_sever where sever_Id=" + id);
+                if (dt.Rows.Count == 0)
+                {
+                    Response.Redirect("/tool/error.aspx?title=\"页面不存在\"");
+                }
                 // Reads only the first row returned; these columns are expected to exist in
                 // jxc_sever.
                 Const_0.Text = dt.Rows[0]["Sever_name"].ToString();
@@ -121,7 +125,7 @@ public partial class web_A_sever : System.Web.UI.Page
         }
         else
         {
-            Response.Write("<script language='javascript'>alert('" + msg + "');history.go(-1);</script>");
+            Response.Write("<script language='javascript'>alert('未知的失败');history.go(-1);</script>");
         }
 
     }
@@ -184,7 +188,7 @@ public partial class web_A_sever : System.Web.UI.Page
         }
         else
         {
-            Response.Write("<script language='javascript'>alert('" + msg + "');history.go(-1);</script>");
+            Response.Write("<script language='javascript'>alert('未知的失败');history.go(-1);</script>");
         }
 
     }

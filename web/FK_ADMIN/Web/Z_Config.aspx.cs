@@ -81,7 +81,6 @@ public partial class web_Z_Config : System.Web.UI.Page
             Response.Write("<script language='javascript'>alert('修改成功');history.go(-1);</script>");
             return;
         }
-        // Me is still empty here, so a failed save shows an empty alert.
-        Response.Write("<script language='javascript'>alert('" + Me + "');history.go(-1);</script>");
+        Response.Write("<script language='javascript'>alert('未知的失败');history.go(-1);</script>");
     }
 }
