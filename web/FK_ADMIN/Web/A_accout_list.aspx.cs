@@ -131,7 +131,6 @@ public partial class web_A_accout_list : System.Web.UI.Page
         tb.Rows.Add(tr);
 
         int i;
-        ListItem mylist;
 
         SQL_Data DB = new SQL_Data();
         Cycle cle = new Cycle();
@@ -164,7 +163,6 @@ public partial class web_A_accout_list : System.Web.UI.Page
             {
                 break;
             }
-            mylist = new ListItem();
 
             DataRow DR = DT.Rows[rs];
             //-------------数据行

@@ -38,7 +38,6 @@ public partial class web_B_Print : System.Web.UI.Page
     public void xfye(string Sql, string pps)
     {
         SQL_Data datasql = new SQL_Data();
-        Cycle cycle = new Cycle();
         DataTable dt = datasql.ReadTable(Sql);
         var dr = datasql.ReadRow("select * from jxc_Config");
         string Config = dr["WEB_Config"].ToString();

@@ -35,7 +35,6 @@ public partial class web_B_accout_list : System.Web.UI.Page
         // comma-joined string; the settle button's post settles those entries.
         if (Request.Form["Id"] != null && Request.Form["Button2"] != null)
         {
-            SQL_Data SQL = new SQL_Data();
             //开始验证用户输入的相关信息
             String ErrorString = "";
             Boolean IsError = false;
@@ -191,7 +190,6 @@ public partial class web_B_accout_list : System.Web.UI.Page
                 break;                                                                                 //超界退出
             }
 
-            ListItem li = new ListItem();
             DataRow dr = dt.Rows[ip];                                                                 //取记录行
 
             Htr = new HtmlTableRow();
