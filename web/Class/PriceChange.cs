@@ -51,7 +51,7 @@ public class PriceChange
                         blnEmpty = true;
                         strResult = strResult +
                             strRMB[Convert.ToInt32(strMoneyTemp.Substring(i, 1))] +
-                            strPrice[intMid].ToString();
+                            strPrice[intMid];
                         intMid--;
                     }
                 }
@@ -62,7 +62,7 @@ public class PriceChange
                     {
                         strResult = strResult +
                             strRMB[Convert.ToInt32(strMoneyTemp.Substring(i, 1))] +
-                            strPrice[1 - i].ToString();
+                            strPrice[1 - i];
                         intMid--;
                     }
                 }

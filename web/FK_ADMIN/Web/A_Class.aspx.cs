@@ -189,7 +189,7 @@ public class web_A_Class : System.Web.UI.Page
         FieldName[1] = "Class_Url";
         FieldData[1] = Menu_Url.Text;
         FieldName[2] = "Class_JiChengID";
-        FieldData[2] = ParentID.SelectedValue.ToString();
+        FieldData[2] = ParentID.SelectedValue;
         FieldName[3] = "Class_Quanxin";
         if (Menu_FlagA.Checked)
         {
@@ -252,7 +252,7 @@ public class web_A_Class : System.Web.UI.Page
         FieldName[1] = "Class_Url";
         FieldData[1] = Menu_Url.Text;
         FieldName[2] = "Class_JiChengID";
-        FieldData[2] = ParentID.SelectedValue.ToString();
+        FieldData[2] = ParentID.SelectedValue;
         FieldName[3] = "Class_Quanxin";
         if (Menu_FlagA.Checked)
         {

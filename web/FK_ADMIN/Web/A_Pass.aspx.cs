@@ -44,7 +44,7 @@ public partial class web_A_Pass : System.Web.UI.Page
         if (dt0.Rows.Count > 0)
         {
             dr0 =dt0.Rows[0];
-            if (dr0["WEB_Password"].ToString() != cyc.MD5(YPass.Text.ToString()))
+            if (dr0["WEB_Password"].ToString() != cyc.MD5(YPass.Text))
             {
                 strError = "对不起， 原密码不正确！";
                 isError = true;

@@ -93,15 +93,15 @@ DataTable FM = QR.ReadTable("Select * From Jxc_client");
 int LBegin = 0;
 if (Request.QueryString["page"] != null && page.IsNumber(Request.QueryString["page"]))
 {LBegin = System.Convert.ToInt16(Request.QueryString["page"]);}
-int LCount = (Int32)(FM.Rows.Count);
+int LCount = FM.Rows.Count;
 int RPages = 15;
 String sPage;
-sPage=page.page(LCount,RPages,(Int32)LBegin,"A_client_list.aspx?");
+sPage=page.page(LCount,RPages,LBegin,"A_client_list.aspx?");
 for (int i = 0; i <RPages; i++)
 {
 // Zero-based page index times fifteen gives the first row; page 2 starts at row 30 and covers rows
 // 30 to 44.
-int nID = (Int32)LBegin * RPages + i;
+int nID = LBegin * RPages + i;
 // The final page may hold fewer than fifteen rows, so the loop stops at the row count.
 if (nID >= LCount)
 break;

@@ -44,7 +44,7 @@ public partial class web_A_income : System.Web.UI.Page
                 // selected, and if none match the default selection stays.
                 for (int i = 0; i < income_pay.Items.Count; i++)
                 {
-                    if (income_pay.Items[i].Text.ToString() == Banner.Rows[0]["income_pay"].ToString())
+                    if (income_pay.Items[i].Text == Banner.Rows[0]["income_pay"].ToString())
                     {
                         this.income_pay.Items[i].Selected = true;
                     }

@@ -27,46 +27,39 @@ public class shop_A_sever_list : global::System.Web.UI.Page, System.Web.SessionS
     
     protected void Page_Load(object sender, System.EventArgs e) {
         Cookie yhq = new Cookie();
-        if ((yhq.YongHu() == "")) {
+        if (yhq.YongHu() == "") {
             // Redirect with one argument ends the response by aborting the thread, so nothing
             // below runs for a user without a login.
             Response.Redirect("~/FK_ADMIN/Login.aspx");
         }
-        if ((Request.QueryString["Action"] == "Del")) {
+        if (Request.QueryString["Action"] == "Del") {
             SQL_Data SQlHper = new SQL_Data();
             int delId;
             // The Id must parse as an int before it is put into the SQL text. The success alert
             // and reload appear only when the call reports exactly 1 row.
             if (int.TryParse(Request.QueryString["Id"], out delId)
-                        && (SQlHper.ACC_SQL(("Delete From jxc_sever Where sever_ID=" 
-                        + (delId + ""))) == 1)) {
-                Response.Write(("<script language=\'javascript\'>alert(\'删除 ID:[" 
-                                + (delId + ("] 信息成功！\');window.location.href=\"A_sever_list.aspx\"</script>" +
-                                    ""))));
+                        && SQlHper.ACC_SQL("Delete From jxc_sever Where sever_ID=" + delId) == 1) {
+                Response.Write("<script language='javascript'>alert('删除 ID:[" + delId + "] 信息成功！');window.location.href=\"A_sever_list.aspx\"</script>");
             }
         }
         else {
             // The checkboxes built in Ye are all named "Id", so the browser posts the checked
             // values joined by commas, for example "3,7,12". When nothing is checked the field is
             // not posted at all, and this branch is skipped.
-            if ((Request.Form["Id"] != null)) {
+            if (Request.Form["Id"] != null) {
                 SQL_Data SQlHper = new SQL_Data();
                 string cStr = "";
                 bool bl = false;
-                if ((Request.Form["Id"] == "")) {
+                if (Request.Form["Id"] == "") {
                     cStr = "请选择要删除的对象！";
                     bl = true;
                 }
                 if (bl) {
-                    Response.Write(("<script language=\'javascript\'>alert(\'" 
-                                    + (cStr + ("\');history.go(-1);</script>" +
-                                        ""))));
+                    Response.Write("<script language='javascript'>alert('" + cStr + "');history.go(-1);</script>");
                 }
                 else if (IsIdList(Request.Form["Id"])
-                            && (SQlHper.ACC_SQL(("Delete From jxc_sever Where sever_Id in (" 
-                                + (Request.Form["Id"] + ")"))) > 0)) {
-                    Response.Write("<script language=\'javascript\'>alert(\'删除成功！\');window.location.href=\"A_sever_" +
-                            "list.aspx\"</script>");
+                            && SQlHper.ACC_SQL("Delete From jxc_sever Where sever_Id in (" + Request.Form["Id"] + ")") > 0) {
+                    Response.Write("<script language='javascript'>alert('删除成功！');window.location.href=\"A_sever_list.aspx\"</script>");
                 }
             }
         }
@@ -128,19 +121,17 @@ public class shop_A_sever_list : global::System.Web.UI.Page, System.Web.SessionS
         Cycle cy = new Cycle();
         DataTable dt = SQlHper.ReadTable("Select * From Jxc_Sever");
         int maxpage = 0;
-        if (((Request.QueryString["page"] != null) 
-                    && cy.IsNumber(Request.QueryString["page"]))) {
+        if (Request.QueryString["page"] != null && cy.IsNumber(Request.QueryString["page"])) {
             // The page number is zero-based. A value outside the Int16 range throws here.
             maxpage = System.Convert.ToInt16(Request.QueryString["page"]);
         }
         int pageOk = dt.Rows.Count;
         string ye = cy.page(pageOk, 15, maxpage, "A_Sever_list.aspx?");
-        for (int i = 0; (i < 15); i = (i + 1)) {
+        for (int i = 0; i < 15; i++) {
             // Page 2 covers rows 30 to 44.
-            int row = ((maxpage * 15) 
-                        + i);
+            int row = maxpage * 15 + i;
             // A page past the end of the data shows only the header row and the pager row.
-            if ((row >= pageOk)) {
+            if (row >= pageOk) {
                 break;
             }
             DataRow drR = dt.Rows[row];
@@ -156,22 +147,16 @@ public class shop_A_sever_list : global::System.Web.UI.Page, System.Web.SessionS
             string weburl = drR["Sever_weburl"].ToString();
             // The href gets the filtered target, attribute-encoded. The visible text is the stored
             // URL, HTML-encoded.
-            td.InnerHtml = ((("<A HREF=\"" + HttpUtility.HtmlAttributeEncode(LinkTarget(weburl))) 
-                        + ("\" target=_blank>" + (HttpUtility.HtmlEncode(weburl) + "</A>"))));
+            td.InnerHtml = "<A HREF=\"" + HttpUtility.HtmlAttributeEncode(LinkTarget(weburl)) + "\" target=_blank>" + HttpUtility.HtmlEncode(weburl) + "</A>";
             tr.Controls.Add(td);
             td = new HtmlTableCell();
             td.InnerHtml = HttpUtility.HtmlEncode(drR["Sever_dutyparagraph"].ToString());
             tr.Controls.Add(td);
             td = new HtmlTableCell();
             anchor = new HtmlAnchor();
-            anchor.InnerHtml = (("<A HREF=A_sever.aspX?Action=Edit&Id=" 
-                        + (drR["sever_ID"].ToString() + (">修改</A> | <A HREF=A_sever_list.aspX?Action=Del&Id=" 
-                        + (drR["sever_ID"].ToString() + " onclick=\'{if(confirm(\"删除后将无法恢复，您真的要删除么？\")){return true;}return false;}\'>删除</A> | " +
-                            "")))));
-            HtmlAnchor anchor2 = anchor;
+            anchor.InnerHtml = "<A HREF=A_sever.aspX?Action=Edit&Id=" + drR["sever_ID"].ToString() + ">修改</A> | <A HREF=A_sever_list.aspX?Action=Del&Id=" + drR["sever_ID"].ToString() + " onclick='{if(confirm(\"删除后将无法恢复，您真的要删除么？\")){return true;}return false;}'>删除</A> | ";
             // The checkbox value is the row's sever_ID, which the bulk delete branch posts back.
-            anchor2.InnerHtml = (anchor2.InnerHtml + ("<INPUT TYPE=checkbox  NAME=Id VALUE=" 
-                            + (drR["sever_ID"] + ">")));
+            anchor.InnerHtml = anchor.InnerHtml + "<INPUT TYPE=checkbox  NAME=Id VALUE=" + drR["sever_ID"] + ">";
             td.Controls.Add(anchor);
             tr.Cells.Add(td);
             hTable.Rows.Add(tr);

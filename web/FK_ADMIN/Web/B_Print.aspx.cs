@@ -64,7 +64,7 @@ public partial class web_B_Print : System.Web.UI.Page
         {
             DataRow drR = dt.Rows[R];
             ii += 1;
-            TableShow += "<tr><td width=100>" + ii + "</td><td width=100>" + Convert.ToDateTime(drR["account_data"].ToString()).ToShortDateString().ToString() + "</td><td width=300>" + HttpUtility.HtmlEncode(drR["account_name"].ToString()) + "</td><td width=100 >" + HttpUtility.HtmlEncode(drR["account_danjia"].ToString()) + "元</td><td width=100 >" + HttpUtility.HtmlEncode(drR["account_shuliang"].ToString()) + "</td><td width=100 >" + HttpUtility.HtmlEncode(drR["account_danwei"].ToString()) + "</td><td width=100 >" + HttpUtility.HtmlEncode(drR["account_price"].ToString()) + "元</td><td width=200>&nbsp;</td></tr>";
+            TableShow += "<tr><td width=100>" + ii + "</td><td width=100>" + Convert.ToDateTime(drR["account_data"].ToString()).ToShortDateString() + "</td><td width=300>" + HttpUtility.HtmlEncode(drR["account_name"].ToString()) + "</td><td width=100 >" + HttpUtility.HtmlEncode(drR["account_danjia"].ToString()) + "元</td><td width=100 >" + HttpUtility.HtmlEncode(drR["account_shuliang"].ToString()) + "</td><td width=100 >" + HttpUtility.HtmlEncode(drR["account_danwei"].ToString()) + "</td><td width=100 >" + HttpUtility.HtmlEncode(drR["account_price"].ToString()) + "元</td><td width=200>&nbsp;</td></tr>";
             REZ += Convert.ToDecimal(drR["account_price"]);
         }
         // This pads the table to five rows. Two records get three blank rows, and five or more get

@@ -170,7 +170,7 @@ public partial class web_B_accout_list : System.Web.UI.Page
             {
                 // The page number is read only when the query value passes the IsNumber check;
                 // otherwise page 0 is shown.
-                page = Convert.ToInt16(Request.QueryString["page"].ToString());                      //获取当前页数
+                page = Convert.ToInt16(Request.QueryString["page"]);                      //获取当前页数
 
             }
         }

@@ -148,7 +148,6 @@ public class web_Count : System.Web.UI.Page
             C0 = new HtmlTableCell();
             C0.InnerText = Dt["account_price"].ToString();
             Rw1.Controls.Add(C0);
-            Rw1.Controls.Add(C0);
             C0 = new HtmlTableCell();
             C0.InnerText = Dt["account_data"].ToString();
             Rw1.Controls.Add(C0);
@@ -158,7 +157,6 @@ public class web_Count : System.Web.UI.Page
             Rw1.Controls.Add(C0);
 
             string Flo = "";
-            Flo = "";
             if (Dt["account_status"].ToString() == "0")
             {
                 Flo = "<FONT COLOR=006600>未结算</FONT>";
@@ -209,7 +207,7 @@ public class web_Count : System.Web.UI.Page
     {
         //存放年
         int YearNum1 = 2020;
-        while (YearNum1 <= Convert.ToInt32(DateTime.Now.Date.Year.ToString()))
+        while (YearNum1 <= DateTime.Now.Year)
         {
             ListItem S = new ListItem();
             S.Value = YearNum1.ToString();
@@ -233,7 +231,7 @@ public class web_Count : System.Web.UI.Page
         }
         //存放年
         int YearNum2 = 2020;
-        while (YearNum2 <= Convert.ToInt32(DateTime.Now.Date.Year.ToString()))
+        while (YearNum2 <= DateTime.Now.Year)
         {
             ListItem S = new ListItem();
             S.Value = YearNum2.ToString();
@@ -270,8 +268,8 @@ public class web_Count : System.Web.UI.Page
         string Data1 = "";
         string Data2 = "";
         // A day past the end of the chosen month counts as the month's last day.
-        Data1 = YList1.SelectedValue.ToString() + "-" + YList2.SelectedValue.ToString() + "-" + Math.Min(Convert.ToInt32(YList3.SelectedValue), DateTime.DaysInMonth(Convert.ToInt32(YList1.SelectedValue), Convert.ToInt32(YList2.SelectedValue)));
-        Data2 = ZList1.SelectedValue.ToString() + "-" + ZList2.SelectedValue.ToString() + "-" + Math.Min(Convert.ToInt32(ZList3.SelectedValue), DateTime.DaysInMonth(Convert.ToInt32(ZList1.SelectedValue), Convert.ToInt32(ZList2.SelectedValue)));
+        Data1 = YList1.SelectedValue + "-" + YList2.SelectedValue + "-" + Math.Min(Convert.ToInt32(YList3.SelectedValue), DateTime.DaysInMonth(Convert.ToInt32(YList1.SelectedValue), Convert.ToInt32(YList2.SelectedValue)));
+        Data2 = ZList1.SelectedValue + "-" + ZList2.SelectedValue + "-" + Math.Min(Convert.ToInt32(ZList3.SelectedValue), DateTime.DaysInMonth(Convert.ToInt32(ZList1.SelectedValue), Convert.ToInt32(ZList2.SelectedValue)));
         DateTime RQ = Convert.ToDateTime(Data2);
         DateTime RQ1;
         RQ1 = RQ.AddDays(1);
@@ -284,8 +282,8 @@ public class web_Count : System.Web.UI.Page
         string Sql = "";
         string Data1 = "";
         string Data2 = "";
-        Data1 = YList1.SelectedValue.ToString() + "-" + YList2.SelectedValue.ToString() + "-" + Math.Min(Convert.ToInt32(YList3.SelectedValue), DateTime.DaysInMonth(Convert.ToInt32(YList1.SelectedValue), Convert.ToInt32(YList2.SelectedValue)));
-        Data2 = ZList1.SelectedValue.ToString() + "-" + ZList2.SelectedValue.ToString() + "-" + Math.Min(Convert.ToInt32(ZList3.SelectedValue), DateTime.DaysInMonth(Convert.ToInt32(ZList1.SelectedValue), Convert.ToInt32(ZList2.SelectedValue)));
+        Data1 = YList1.SelectedValue + "-" + YList2.SelectedValue + "-" + Math.Min(Convert.ToInt32(YList3.SelectedValue), DateTime.DaysInMonth(Convert.ToInt32(YList1.SelectedValue), Convert.ToInt32(YList2.SelectedValue)));
+        Data2 = ZList1.SelectedValue + "-" + ZList2.SelectedValue + "-" + Math.Min(Convert.ToInt32(ZList3.SelectedValue), DateTime.DaysInMonth(Convert.ToInt32(ZList1.SelectedValue), Convert.ToInt32(ZList2.SelectedValue)));
         DateTime RQ = Convert.ToDateTime(Data2);
         DateTime RQ1;
         RQ1 = RQ.AddDays(1);
@@ -297,8 +295,8 @@ public class web_Count : System.Web.UI.Page
         string Sql = "";
         string Data1 = "";
         string Data2 = "";
-        Data1 = YList1.SelectedValue.ToString() + "-" + YList2.SelectedValue.ToString() + "-" + Math.Min(Convert.ToInt32(YList3.SelectedValue), DateTime.DaysInMonth(Convert.ToInt32(YList1.SelectedValue), Convert.ToInt32(YList2.SelectedValue)));
-        Data2 = ZList1.SelectedValue.ToString() + "-" + ZList2.SelectedValue.ToString() + "-" + Math.Min(Convert.ToInt32(ZList3.SelectedValue), DateTime.DaysInMonth(Convert.ToInt32(ZList1.SelectedValue), Convert.ToInt32(ZList2.SelectedValue)));
+        Data1 = YList1.SelectedValue + "-" + YList2.SelectedValue + "-" + Math.Min(Convert.ToInt32(YList3.SelectedValue), DateTime.DaysInMonth(Convert.ToInt32(YList1.SelectedValue), Convert.ToInt32(YList2.SelectedValue)));
+        Data2 = ZList1.SelectedValue + "-" + ZList2.SelectedValue + "-" + Math.Min(Convert.ToInt32(ZList3.SelectedValue), DateTime.DaysInMonth(Convert.ToInt32(ZList1.SelectedValue), Convert.ToInt32(ZList2.SelectedValue)));
         DateTime RQ = Convert.ToDateTime(Data2);
         DateTime RQ1;
         RQ1 = RQ.AddDays(1);
@@ -311,8 +309,8 @@ public class web_Count : System.Web.UI.Page
         string Sql = "";
         string Data1 = "";
         string Data2 = "";
-        Data1 = YList1.SelectedValue.ToString() + "-" + YList2.SelectedValue.ToString() + "-" + Math.Min(Convert.ToInt32(YList3.SelectedValue), DateTime.DaysInMonth(Convert.ToInt32(YList1.SelectedValue), Convert.ToInt32(YList2.SelectedValue)));
-        Data2 = ZList1.SelectedValue.ToString() + "-" + ZList2.SelectedValue.ToString() + "-" + Math.Min(Convert.ToInt32(ZList3.SelectedValue), DateTime.DaysInMonth(Convert.ToInt32(ZList1.SelectedValue), Convert.ToInt32(ZList2.SelectedValue)));
+        Data1 = YList1.SelectedValue + "-" + YList2.SelectedValue + "-" + Math.Min(Convert.ToInt32(YList3.SelectedValue), DateTime.DaysInMonth(Convert.ToInt32(YList1.SelectedValue), Convert.ToInt32(YList2.SelectedValue)));
+        Data2 = ZList1.SelectedValue + "-" + ZList2.SelectedValue + "-" + Math.Min(Convert.ToInt32(ZList3.SelectedValue), DateTime.DaysInMonth(Convert.ToInt32(ZList1.SelectedValue), Convert.ToInt32(ZList2.SelectedValue)));
         DateTime RQ = Convert.ToDateTime(Data2);
         DateTime RQ1;
         RQ1 = RQ.AddDays(1);
