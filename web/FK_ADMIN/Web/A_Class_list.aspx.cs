@@ -44,24 +44,24 @@ public partial class web_A_Class_list : System.Web.UI.Page
         else if (Request.QueryString["Action"] == "down")
         {
             //下移
-            int Page;
-            Page = Convert.ToInt16(Request.QueryString["S"]);
+            int Position;
+            Position = Convert.ToInt16(Request.QueryString["S"]);
             DataTable Data,Data1;
             Data = ConnSql.ReadTable("Select * From JXC_SHOP_CLASS where Class_ID=" + ClassId +" order by Class_PaiXu");
             Data1 = ConnSql.ReadTable("Select * From JXC_SHOP_CLASS where Class_JiChengID=" + Data.Rows[0]["Class_JiChengID"].ToString() + " order by Class_PaiXu");
-            ConnSql.ACC_SQL("UPDATE JXC_SHOP_CLASS SET Class_PaiXu =" + Data1.Rows[Page]["Class_PaiXu"].ToString() + " Where Class_ID=" + ClassId);
-            ConnSql.ACC_SQL("UPDATE JXC_SHOP_CLASS SET Class_PaiXu =" + Data1.Rows[Page - 1]["Class_PaiXu"].ToString() + " Where Class_ID=" + Data1.Rows[Page]["Class_ID"].ToString());
+            ConnSql.ACC_SQL("UPDATE JXC_SHOP_CLASS SET Class_PaiXu =" + Data1.Rows[Position]["Class_PaiXu"].ToString() + " Where Class_ID=" + ClassId);
+            ConnSql.ACC_SQL("UPDATE JXC_SHOP_CLASS SET Class_PaiXu =" + Data1.Rows[Position - 1]["Class_PaiXu"].ToString() + " Where Class_ID=" + Data1.Rows[Position]["Class_ID"].ToString());
         }
         else if (Request.QueryString["Action"] == "up")
         {
             //上移
-            int Page;
-            Page = Convert.ToInt16(Request.QueryString["S"]);
+            int Position;
+            Position = Convert.ToInt16(Request.QueryString["S"]);
             DataTable Data, Data1;
             Data = ConnSql.ReadTable("Select * From JXC_SHOP_CLASS where Class_ID=" + ClassId +" order by Class_PaiXu");
             Data1 = ConnSql.ReadTable("Select * From JXC_SHOP_CLASS where Class_JiChengID=" + Data.Rows[0]["Class_JiChengID"].ToString() + " order by Class_PaiXu");
-            ConnSql.ACC_SQL("UPDATE JXC_SHOP_CLASS SET Class_PaiXu =" + Data1.Rows[Page - 2]["Class_PaiXu"].ToString() + " Where Class_ID=" + ClassId);
-            ConnSql.ACC_SQL("UPDATE JXC_SHOP_CLASS SET Class_PaiXu =" + Data1.Rows[Page- 1]["Class_PaiXu"].ToString() + " Where Class_ID=" + Data1.Rows[Page - 2]["Class_ID"].ToString());
+            ConnSql.ACC_SQL("UPDATE JXC_SHOP_CLASS SET Class_PaiXu =" + Data1.Rows[Position - 2]["Class_PaiXu"].ToString() + " Where Class_ID=" + ClassId);
+            ConnSql.ACC_SQL("UPDATE JXC_SHOP_CLASS SET Class_PaiXu =" + Data1.Rows[Position- 1]["Class_PaiXu"].ToString() + " Where Class_ID=" + Data1.Rows[Position - 2]["Class_ID"].ToString());
         }
 
         if (!Page.IsPostBack)
@@ -117,28 +117,28 @@ public partial class web_A_Class_list : System.Web.UI.Page
         Str = Str + "</tr>";
 
         SQL_Data ConnSql = new SQL_Data();
-        DataTable Contac1 = ConnSql.ReadTable("Select * From JXC_SHOP_CLASS where Class_JiChengID=0 order by Class_PaiXu");
-        foreach (DataRow Coner in Contac1.Rows)
+        DataTable Menus = ConnSql.ReadTable("Select * From JXC_SHOP_CLASS where Class_JiChengID=0 order by Class_PaiXu");
+        foreach (DataRow Menu in Menus.Rows)
         {    
              ID=ID+1;           
             Str = Str + "<tr class=\"list_tdD\" align=\"center\">";
-            Str = Str + "<td>" + HttpUtility.HtmlEncode(Coner["Class_MingCheng"].ToString()) + "</td>";
-            Str = Str + "<td>" + HttpUtility.HtmlEncode(Coner["Class_Url"].ToString()) + "</td>";
+            Str = Str + "<td>" + HttpUtility.HtmlEncode(Menu["Class_MingCheng"].ToString()) + "</td>";
+            Str = Str + "<td>" + HttpUtility.HtmlEncode(Menu["Class_Url"].ToString()) + "</td>";
             Str = Str + "<td align =left>";
-            if (ID == Contac1.Rows.Count && ID == 1)
+            if (ID == Menus.Rows.Count && ID == 1)
             {
             }
-            else if (ID == Contac1.Rows.Count)
+            else if (ID == Menus.Rows.Count)
             {
-                Str = Str + "<A HREF=A_Class_list.aspx?Action=up&Id=" + Coner["Class_ID"].ToString() + "&S=" + ID + "><img src=\"/Skin/IMG/icon_up.gif\" border=\"0\"></A>";
+                Str = Str + "<A HREF=A_Class_list.aspx?Action=up&Id=" + Menu["Class_ID"].ToString() + "&S=" + ID + "><img src=\"/Skin/IMG/icon_up.gif\" border=\"0\"></A>";
             }
             else if (ID == 1)
             {
-                Str = Str + "<A HREF=A_Class_list.aspx?Action=down&Id=" + Coner["Class_ID"].ToString() + "&S=" + ID + "><img src=\"/Skin/IMG/icon_down.gif\" border=\"0\"></A>";
+                Str = Str + "<A HREF=A_Class_list.aspx?Action=down&Id=" + Menu["Class_ID"].ToString() + "&S=" + ID + "><img src=\"/Skin/IMG/icon_down.gif\" border=\"0\"></A>";
             }
             else
             {
-                Str = Str + "<A HREF=A_Class_list.aspx?Action=up&Id=" + Coner["Class_ID"].ToString() + "&S=" + ID + "><img src=\"/Skin/IMG/icon_up.gif\" border=\"0\"></A><A HREF=A_Class_list.aspx?Action=down&Id=" + Coner["Class_ID"].ToString() + "&S=" + ID + "><img src=\"/Skin/IMG/icon_down.gif\" border=\"0\"></A>";
+                Str = Str + "<A HREF=A_Class_list.aspx?Action=up&Id=" + Menu["Class_ID"].ToString() + "&S=" + ID + "><img src=\"/Skin/IMG/icon_up.gif\" border=\"0\"></A><A HREF=A_Class_list.aspx?Action=down&Id=" + Menu["Class_ID"].ToString() + "&S=" + ID + "><img src=\"/Skin/IMG/icon_down.gif\" border=\"0\"></A>";
             }
 
 
@@ -146,7 +146,7 @@ public partial class web_A_Class_list : System.Web.UI.Page
 
             Str = Str + "</td>";
             Str = Str + "<td>一级菜单</td>";
-            if (Coner["Class_Quanxin"].ToString() == "1")
+            if (Menu["Class_Quanxin"].ToString() == "1")
             { 
 			    QX="<FONT COLOR=006600>取消</FONT>";
 			}
@@ -154,32 +154,32 @@ public partial class web_A_Class_list : System.Web.UI.Page
 			{
                 QX="<FONT COLOR=ff0000>审核</FONT>";
 			}
-            Str = Str + "<td><A HREF=A_Class.aspX?Action=Add_D&Id=" + Coner["Class_ID"].ToString() + ">添加子菜单 </a>| <A HREF=A_Class.aspX?Action=Edit&Id=" + Coner["Class_ID"].ToString() + ">修改</A> | <A HREF=A_Class_list.aspx?Action=Flag&Id=" + Coner["Class_ID"].ToString() + "&Pass="+Coner["Class_Quanxin"].ToString()+">" + QX + "</A> | <A HREF=A_Class_list.aspx?Action=Del&Id=" + Coner["Class_ID"].ToString() + " onclick='{if(confirm(\"删除后将无法恢复，您真的要删除么？\")){return true;}return false;}'>删除</A> | </td>";
+            Str = Str + "<td><A HREF=A_Class.aspX?Action=Add_D&Id=" + Menu["Class_ID"].ToString() + ">添加子菜单 </a>| <A HREF=A_Class.aspX?Action=Edit&Id=" + Menu["Class_ID"].ToString() + ">修改</A> | <A HREF=A_Class_list.aspx?Action=Flag&Id=" + Menu["Class_ID"].ToString() + "&Pass="+Menu["Class_Quanxin"].ToString()+">" + QX + "</A> | <A HREF=A_Class_list.aspx?Action=Del&Id=" + Menu["Class_ID"].ToString() + " onclick='{if(confirm(\"删除后将无法恢复，您真的要删除么？\")){return true;}return false;}'>删除</A> | </td>";
             Str = Str + "</tr>";
-            DataTable Contac2 = ConnSql.ReadTable("Select * From JXC_SHOP_CLASS where Class_JiChengID=" + Coner["Class_ID"] + " order by Class_PaiXu");
+            DataTable SubMenus = ConnSql.ReadTable("Select * From JXC_SHOP_CLASS where Class_JiChengID=" + Menu["Class_ID"] + " order by Class_PaiXu");
             ID2 = 0;
-            foreach (DataRow Coner2 in Contac2.Rows)
+            foreach (DataRow SubMenu in SubMenus.Rows)
             {
                 Str = Str + "<tr class=\"list_tdX\" align=\"center\">";
-                Str = Str + "<td>" + HttpUtility.HtmlEncode(Coner2["Class_MingCheng"].ToString()) + "</td>";
-                Str = Str + "<td>" + HttpUtility.HtmlEncode(Coner2["Class_Url"].ToString()) + "</td>";
+                Str = Str + "<td>" + HttpUtility.HtmlEncode(SubMenu["Class_MingCheng"].ToString()) + "</td>";
+                Str = Str + "<td>" + HttpUtility.HtmlEncode(SubMenu["Class_Url"].ToString()) + "</td>";
               Str = Str + "<td align =right >";
 
               ID2 = ID2 + 1;
-              if (ID2 == Contac2.Rows.Count && ID2 == 1)
+              if (ID2 == SubMenus.Rows.Count && ID2 == 1)
               {
               }else
-              if (ID2 == Contac2.Rows.Count)
+              if (ID2 == SubMenus.Rows.Count)
               {
-                  Str = Str + "<A HREF=A_Class_list.aspx?Action=up&Id=" + Coner2["Class_ID"].ToString() + "&S=" + ID2 + "><img src=\"/Skin/IMG/icon_up.gif\" border=\"0\"></A>　";
+                  Str = Str + "<A HREF=A_Class_list.aspx?Action=up&Id=" + SubMenu["Class_ID"].ToString() + "&S=" + ID2 + "><img src=\"/Skin/IMG/icon_up.gif\" border=\"0\"></A>　";
               }
               else if (ID2 == 1)
               {
-                  Str = Str + "　<A HREF=A_Class_list.aspx?Action=down&Id=" + Coner2["Class_ID"].ToString() + "&S=" + ID2 + "><img src=\"/Skin/IMG/icon_down.gif\" border=\"0\"></A>";
+                  Str = Str + "　<A HREF=A_Class_list.aspx?Action=down&Id=" + SubMenu["Class_ID"].ToString() + "&S=" + ID2 + "><img src=\"/Skin/IMG/icon_down.gif\" border=\"0\"></A>";
               }
               else
               {
-                  Str = Str + "<A HREF=A_Class_list.aspx?Action=up&Id=" + Coner2["Class_ID"].ToString() + "&S=" + ID2 + "><img src=\"/Skin/IMG/icon_up.gif\" border=\"0\"></A><A HREF=A_Class_list.aspx?Action=down&Id=" + Coner2["Class_ID"].ToString() + "&S=" + ID2 + "><img src=\"/Skin/IMG/icon_down.gif\" border=\"0\"></A>";
+                  Str = Str + "<A HREF=A_Class_list.aspx?Action=up&Id=" + SubMenu["Class_ID"].ToString() + "&S=" + ID2 + "><img src=\"/Skin/IMG/icon_up.gif\" border=\"0\"></A><A HREF=A_Class_list.aspx?Action=down&Id=" + SubMenu["Class_ID"].ToString() + "&S=" + ID2 + "><img src=\"/Skin/IMG/icon_down.gif\" border=\"0\"></A>";
                 }
 
 
@@ -187,7 +187,7 @@ public partial class web_A_Class_list : System.Web.UI.Page
 
             Str=Str+"</td>";
                 Str = Str + "<td>二级菜单</td>";
-                if (Coner2["Class_Quanxin"].ToString() == "1")
+                if (SubMenu["Class_Quanxin"].ToString() == "1")
                 {
                     QX = "<FONT COLOR=006600>取消</FONT>";
                 }
@@ -195,7 +195,7 @@ public partial class web_A_Class_list : System.Web.UI.Page
                 {
                     QX = "<FONT COLOR=ff0000>审核</FONT>";
                 }
-                Str = Str + "<td><a><FONT color=#dfdfdf>添加子菜单</FONT></a> | <A HREF=A_Class.aspX?Action=Edit&Id=" + Coner2["Class_ID"].ToString() + ">修改</A> | <A HREF=A_Class_list.aspx?Action=Flag&Id=" + Coner2["Class_ID"].ToString() + "&Pass=" + Coner2["Class_Quanxin"].ToString() + ">" + QX + "</A> | <A HREF=A_Class_list.aspx?Action=Del&Id=" + Coner2["Class_ID"].ToString() + " onclick='{if(confirm(\"删除后将无法恢复，您真的要删除么？\")){return true;}return false;}'>删除</A> | </td>";
+                Str = Str + "<td><a><FONT color=#dfdfdf>添加子菜单</FONT></a> | <A HREF=A_Class.aspX?Action=Edit&Id=" + SubMenu["Class_ID"].ToString() + ">修改</A> | <A HREF=A_Class_list.aspx?Action=Flag&Id=" + SubMenu["Class_ID"].ToString() + "&Pass=" + SubMenu["Class_Quanxin"].ToString() + ">" + QX + "</A> | <A HREF=A_Class_list.aspx?Action=Del&Id=" + SubMenu["Class_ID"].ToString() + " onclick='{if(confirm(\"删除后将无法恢复，您真的要删除么？\")){return true;}return false;}'>删除</A> | </td>";
                 Str = Str + "</tr>";
             }     
         }

@@ -31,12 +31,12 @@ public partial class web_A_accout_list : System.Web.UI.Page
         if (Request.Form["Id"] != null)
         {
             SQL_Data DB = new SQL_Data();
-            string page_name;
+            string ErrorString;
             bool error = false;
-            page_name = "";
+            ErrorString = "";
             if (Request.Form["Id"] == "")
             {
-                page_name = "请选择要结算的对象！";
+                ErrorString = "请选择要结算的对象！";
                 error = true;
             }
 
@@ -45,7 +45,7 @@ public partial class web_A_accout_list : System.Web.UI.Page
             {
                 // The message is a fixed literal, which keeps it safe to place inside the script
                 // string. The return stops the update from running after the alert.
-                Response.Write("<script language='javascript'>alert('" + page_name + "');history.go(-1);</script>");
+                Response.Write("<script language='javascript'>alert('" + ErrorString + "');history.go(-1);</script>");
                 return;
             }
             //---------------作废记录

@@ -21,19 +21,19 @@ if(ck.YongHu()=="")
 Response.Redirect("~/FK_ADMIN/Login.aspx");
 if(Request.QueryString["Action"]=="Del")
 {
-SQL_Data dt=new SQL_Data();
+SQL_Data db=new SQL_Data();
 int delId;
 // The id goes into the SQL text only after int.TryParse succeeds; a missing or non-numeric id
 // skips the delete, and a delete that affects anything other than exactly one row shows no
 // message.
-if(int.TryParse(Request.QueryString["Id"], out delId) && dt.ACC_SQL("Delete From jxc_client Where client_ID="+delId)==1)
+if(int.TryParse(Request.QueryString["Id"], out delId) && db.ACC_SQL("Delete From jxc_client Where client_ID="+delId)==1)
 {Response.Write("<script language='javascript'>alert('删除 ID:["+delId+"] 信息成功！');window.location.href=\"A_client_list.aspx\"</script>");}
 }
 else
 {
 if(Request.Form["Id"]!=null)
 {
-SQL_Data dt=new SQL_Data();
+SQL_Data db=new SQL_Data();
 string msg="";
 bool Error=false;
 // A form post with no ticked boxes arrives as an empty Id; this warns and steps the browser back.
@@ -46,7 +46,7 @@ else
 // Only entries that parse as int reach the IN list, so " 3, x,7" becomes "3,7"; if nothing parses,
 // no delete runs and no message is shown.
 string ids = SafeIdList(Request.Form["Id"]);
-if(ids != "" && dt.ACC_SQL("Delete From jxc_client Where client_Id in (" + ids + ")") > 0 )
+if(ids != "" && db.ACC_SQL("Delete From jxc_client Where client_Id in (" + ids + ")") > 0 )
 {Response.Write("<script language='javascript'>alert('删除成功！');window.location.href=\"A_client_list.aspx\"</script>");}
 }
 }
@@ -69,34 +69,34 @@ return string.Join(",", ids.ToArray());
 
 public void Ye()
 {
-HtmlTable CheckBean = new HtmlTable();
-CheckBean.Width="100%";
-HtmlTableRow CheckLine = new HtmlTableRow();
-HtmlTableCell BeanCell = new HtmlTableCell();
-BeanCell.InnerHtml = "联系人";
-CheckLine.Controls.Add(BeanCell);
-BeanCell = new HtmlTableCell();
-BeanCell.InnerHtml = "单位名称";
-CheckLine.Controls.Add(BeanCell);
-BeanCell = new HtmlTableCell();
-BeanCell.InnerHtml = "网站地址";
-CheckLine.Controls.Add(BeanCell);
-BeanCell = new HtmlTableCell();
-BeanCell.InnerHtml = "企业税号信息 ";
-CheckLine.Controls.Add(BeanCell);
-BeanCell = new HtmlTableCell();BeanCell.InnerHtml = "操作";
-CheckLine.Cells.Add(BeanCell);
-CheckBean.Rows.Add(CheckLine);
+HtmlTable hTable = new HtmlTable();
+hTable.Width="100%";
+HtmlTableRow tr = new HtmlTableRow();
+HtmlTableCell td = new HtmlTableCell();
+td.InnerHtml = "联系人";
+tr.Controls.Add(td);
+td = new HtmlTableCell();
+td.InnerHtml = "单位名称";
+tr.Controls.Add(td);
+td = new HtmlTableCell();
+td.InnerHtml = "网站地址";
+tr.Controls.Add(td);
+td = new HtmlTableCell();
+td.InnerHtml = "企业税号信息 ";
+tr.Controls.Add(td);
+td = new HtmlTableCell();td.InnerHtml = "操作";
+tr.Cells.Add(td);
+hTable.Rows.Add(tr);
 SQL_Data QR = new SQL_Data();
-Cycle page = new Cycle();
+Cycle cycle = new Cycle();
 DataTable FM = QR.ReadTable("Select * From Jxc_client");
 int LBegin = 0;
-if (Request.QueryString["page"] != null && page.IsNumber(Request.QueryString["page"]))
+if (Request.QueryString["page"] != null && cycle.IsNumber(Request.QueryString["page"]))
 {LBegin = System.Convert.ToInt16(Request.QueryString["page"]);}
 int LCount = FM.Rows.Count;
 int RPages = 15;
 String sPage;
-sPage=page.page(LCount,RPages,LBegin,"A_client_list.aspx?");
+sPage=cycle.page(LCount,RPages,LBegin,"A_client_list.aspx?");
 for (int i = 0; i <RPages; i++)
 {
 // Zero-based page index times fifteen gives the first row; page 2 starts at row 30 and covers rows
@@ -108,30 +108,30 @@ break;
 else
 {
 DataRow mdrow = FM.Rows[nID];
-CheckLine = new HtmlTableRow();CheckLine.Attributes["class"]="list_tdD";
-BeanCell = new HtmlTableCell();BeanCell.InnerHtml = HttpUtility.HtmlEncode(mdrow["client_name"].ToString());
-CheckLine.Controls.Add(BeanCell);
-BeanCell = new HtmlTableCell();BeanCell.InnerHtml =HttpUtility.HtmlEncode(mdrow["client_company"].ToString());
-CheckLine.Controls.Add(BeanCell);
-BeanCell = new HtmlTableCell();BeanCell.InnerHtml = "<A HREF=\""+HttpUtility.HtmlAttributeEncode(mdrow["client_weburl"].ToString())+"\" target=_blank>"+HttpUtility.HtmlEncode(mdrow["client_weburl"].ToString())+"</A>";
-CheckLine.Controls.Add(BeanCell);
-BeanCell = new HtmlTableCell();BeanCell.InnerHtml = HttpUtility.HtmlEncode(mdrow["client_dutyparagraph"].ToString());
-CheckLine.Controls.Add(BeanCell);
-BeanCell = new HtmlTableCell();
-HtmlAnchor HtmlBean = new HtmlAnchor();
-HtmlBean.InnerHtml = "<A HREF=A_client.aspX?Action=Edit&Id=" + mdrow["client_ID"].ToString() + ">修改</A> | <A HREF=A_client_list.aspX?Action=Del&Id=" + mdrow["client_ID"].ToString() + " onclick='{if(confirm(\"删除后将无法恢复，您真的要删除么？\")){return true;}return false;}'>删除</A> | ";
+tr = new HtmlTableRow();tr.Attributes["class"]="list_tdD";
+td = new HtmlTableCell();td.InnerHtml = HttpUtility.HtmlEncode(mdrow["client_name"].ToString());
+tr.Controls.Add(td);
+td = new HtmlTableCell();td.InnerHtml =HttpUtility.HtmlEncode(mdrow["client_company"].ToString());
+tr.Controls.Add(td);
+td = new HtmlTableCell();td.InnerHtml = "<A HREF=\""+HttpUtility.HtmlAttributeEncode(mdrow["client_weburl"].ToString())+"\" target=_blank>"+HttpUtility.HtmlEncode(mdrow["client_weburl"].ToString())+"</A>";
+tr.Controls.Add(td);
+td = new HtmlTableCell();td.InnerHtml = HttpUtility.HtmlEncode(mdrow["client_dutyparagraph"].ToString());
+tr.Controls.Add(td);
+td = new HtmlTableCell();
+HtmlAnchor anchor = new HtmlAnchor();
+anchor.InnerHtml = "<A HREF=A_client.aspX?Action=Edit&Id=" + mdrow["client_ID"].ToString() + ">修改</A> | <A HREF=A_client_list.aspX?Action=Del&Id=" + mdrow["client_ID"].ToString() + " onclick='{if(confirm(\"删除后将无法恢复，您真的要删除么？\")){return true;}return false;}'>删除</A> | ";
 // Every checkbox shares the name Id, so the form posts the ticked ids as one comma-separated value
 // that SafeIdList splits.
-HtmlBean.InnerHtml=HtmlBean.InnerHtml + "<INPUT TYPE=checkbox  NAME=Id VALUE=" +mdrow["client_ID"]+ ">";
-BeanCell.Controls.Add(HtmlBean);
-CheckLine.Cells.Add(BeanCell);
-CheckBean.Rows.Add(CheckLine);
+anchor.InnerHtml=anchor.InnerHtml + "<INPUT TYPE=checkbox  NAME=Id VALUE=" +mdrow["client_ID"]+ ">";
+td.Controls.Add(anchor);
+tr.Cells.Add(td);
+hTable.Rows.Add(tr);
 }
 }
-CheckLine = new HtmlTableRow();CheckLine.Attributes["class"]="list_tdD";
-BeanCell = new HtmlTableCell();BeanCell.InnerHtml = sPage;BeanCell.Height = "30";BeanCell.ColSpan = 7;
-CheckLine.Cells.Add(BeanCell);
-CheckBean.Rows.Add(CheckLine);
-FK_HTML.Controls.Add(CheckBean);
+tr = new HtmlTableRow();tr.Attributes["class"]="list_tdD";
+td = new HtmlTableCell();td.InnerHtml = sPage;td.Height = "30";td.ColSpan = 7;
+tr.Cells.Add(td);
+hTable.Rows.Add(tr);
+FK_HTML.Controls.Add(hTable);
 }
 }

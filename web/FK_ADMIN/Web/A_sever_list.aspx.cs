@@ -33,12 +33,12 @@ public class shop_A_sever_list : global::System.Web.UI.Page, System.Web.SessionS
             Response.Redirect("~/FK_ADMIN/Login.aspx");
         }
         if (Request.QueryString["Action"] == "Del") {
-            SQL_Data SQlHper = new SQL_Data();
+            SQL_Data SqlHelper = new SQL_Data();
             int delId;
             // The Id must parse as an int before it is put into the SQL text. The success alert
             // and reload appear only when the call reports exactly 1 row.
             if (int.TryParse(Request.QueryString["Id"], out delId)
-                        && SQlHper.ACC_SQL("Delete From jxc_sever Where sever_ID=" + delId) == 1) {
+                        && SqlHelper.ACC_SQL("Delete From jxc_sever Where sever_ID=" + delId) == 1) {
                 Response.Write("<script language='javascript'>alert('删除 ID:[" + delId + "] 信息成功！');window.location.href=\"A_sever_list.aspx\"</script>");
             }
         }
@@ -47,7 +47,7 @@ public class shop_A_sever_list : global::System.Web.UI.Page, System.Web.SessionS
             // values joined by commas, for example "3,7,12". When nothing is checked the field is
             // not posted at all, and this branch is skipped.
             if (Request.Form["Id"] != null) {
-                SQL_Data SQlHper = new SQL_Data();
+                SQL_Data SqlHelper = new SQL_Data();
                 string cStr = "";
                 bool bl = false;
                 if (Request.Form["Id"] == "") {
@@ -58,7 +58,7 @@ public class shop_A_sever_list : global::System.Web.UI.Page, System.Web.SessionS
                     Response.Write("<script language='javascript'>alert('" + cStr + "');history.go(-1);</script>");
                 }
                 else if (IsIdList(Request.Form["Id"])
-                            && SQlHper.ACC_SQL("Delete From jxc_sever Where sever_Id in (" + Request.Form["Id"] + ")") > 0) {
+                            && SqlHelper.ACC_SQL("Delete From jxc_sever Where sever_Id in (" + Request.Form["Id"] + ")") > 0) {
                     Response.Write("<script language='javascript'>alert('删除成功！');window.location.href=\"A_sever_list.aspx\"</script>");
                 }
             }
@@ -117,21 +117,21 @@ public class shop_A_sever_list : global::System.Web.UI.Page, System.Web.SessionS
         tr.Cells.Add(td);
         hTable.Rows.Add(tr);
         HtmlAnchor anchor;
-        SQL_Data SQlHper = new SQL_Data();
+        SQL_Data SqlHelper = new SQL_Data();
         Cycle cy = new Cycle();
-        DataTable dt = SQlHper.ReadTable("Select * From Jxc_Sever");
-        int maxpage = 0;
+        DataTable dt = SqlHelper.ReadTable("Select * From Jxc_Sever");
+        int page = 0;
         if (Request.QueryString["page"] != null && cy.IsNumber(Request.QueryString["page"])) {
             // The page number is zero-based. A value outside the Int16 range throws here.
-            maxpage = System.Convert.ToInt16(Request.QueryString["page"]);
+            page = System.Convert.ToInt16(Request.QueryString["page"]);
         }
-        int pageOk = dt.Rows.Count;
-        string ye = cy.page(pageOk, 15, maxpage, "A_Sever_list.aspx?");
+        int count = dt.Rows.Count;
+        string ye = cy.page(count, 15, page, "A_Sever_list.aspx?");
         for (int i = 0; i < 15; i++) {
             // Page 2 covers rows 30 to 44.
-            int row = maxpage * 15 + i;
+            int row = page * 15 + i;
             // A page past the end of the data shows only the header row and the pager row.
-            if (row >= pageOk) {
+            if (row >= count) {
                 break;
             }
             DataRow drR = dt.Rows[row];

@@ -178,7 +178,7 @@ public partial class web_B_accout_list : System.Web.UI.Page
         int num = 60;                                                                               //单页显示记录个数
         // The pager gets the total, the page size, the current page and the base link to build on.
         string Fy = Ab.Page_FY(all, num, page, Request.Path + "?" + pps);
-        decimal Auii = 0;
+        decimal Total = 0;
         for (int i = 0; i < num; i++)
         {
 
@@ -261,7 +261,7 @@ public partial class web_B_accout_list : System.Web.UI.Page
         // The total adds up every entry of the list, not only this page's.
         foreach (DataRow dr in dt.Rows)
         {
-            Auii += Convert.ToDecimal(dr["account_price"]);
+            Total += Convert.ToDecimal(dr["account_price"]);
         }
         Htr = new HtmlTableRow();
         Htr.Attributes["class"] = "list_tdD";
@@ -273,7 +273,7 @@ public partial class web_B_accout_list : System.Web.UI.Page
         Htr.Controls.Add(Htd);
 
         Htd = new HtmlTableCell();
-        Htd.InnerHtml = Auii+"元";
+        Htd.InnerHtml = Total+"元";
         Htr.Controls.Add(Htd);
         Htd = new HtmlTableCell();
         Htd.InnerHtml = Fy;

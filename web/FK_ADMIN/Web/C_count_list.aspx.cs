@@ -109,7 +109,7 @@ public class web_Count : System.Web.UI.Page
 
         string Fy = Cy.Page_FY(Sums, 60, PP, "C_count_list.aspx?" + pps);
 
-        decimal portSums = 0;
+        decimal Total = 0;
         for (int I = 0; I < 60; I++)
         {
             int P = PP * 60 + I;
@@ -118,54 +118,54 @@ public class web_Count : System.Web.UI.Page
                 break;
             }
 
-            DataRow Dt = Dt1.Rows[P];
+            DataRow Dr = Dt1.Rows[P];
             Rw1 = new HtmlTableRow();
             Rw1.Attributes["class"] = "list_tdD";
             C0 = new HtmlTableCell();
-            C0.InnerText = Dt["account_Id"].ToString();
+            C0.InnerText = Dr["account_Id"].ToString();
             Rw1.Controls.Add(C0);
 
             C0 = new HtmlTableCell();
-            C0.InnerText = Dt["account_income_pay_name"].ToString();
+            C0.InnerText = Dr["account_income_pay_name"].ToString();
             Rw1.Controls.Add(C0);
 
             C0 = new HtmlTableCell();
-            C0.InnerText = Dt["cs_s"].ToString();
+            C0.InnerText = Dr["cs_s"].ToString();
             Rw1.Controls.Add(C0);
 
             C0 = new HtmlTableCell();
-            C0.InnerText = Dt["cs_company"].ToString();
+            C0.InnerText = Dr["cs_company"].ToString();
             Rw1.Controls.Add(C0);
 
             C0 = new HtmlTableCell();
-            C0.InnerText = Dt["cs_name"].ToString();
+            C0.InnerText = Dr["cs_name"].ToString();
             Rw1.Controls.Add(C0);
 
             C0 = new HtmlTableCell();
-            C0.InnerText = Dt["account_name"].ToString();
+            C0.InnerText = Dr["account_name"].ToString();
             Rw1.Controls.Add(C0);
 
             C0 = new HtmlTableCell();
-            C0.InnerText = Dt["account_price"].ToString();
+            C0.InnerText = Dr["account_price"].ToString();
             Rw1.Controls.Add(C0);
             C0 = new HtmlTableCell();
-            C0.InnerText = Dt["account_data"].ToString();
+            C0.InnerText = Dr["account_data"].ToString();
             Rw1.Controls.Add(C0);
 
             C0 = new HtmlTableCell();
-            C0.InnerText = Dt["account_balance_data"].ToString();
+            C0.InnerText = Dr["account_balance_data"].ToString();
             Rw1.Controls.Add(C0);
 
             string Flo = "";
-            if (Dt["account_status"].ToString() == "0")
+            if (Dr["account_status"].ToString() == "0")
             {
                 Flo = "<FONT COLOR=006600>未结算</FONT>";
             }
-            else if (Dt["account_status"].ToString() == "1")
+            else if (Dr["account_status"].ToString() == "1")
             {
                 Flo = "<FONT COLOR=ff0000>己结算</FONT>";
             }
-            else if (Dt["account_status"].ToString() == "3")
+            else if (Dr["account_status"].ToString() == "3")
             {
                 Flo = "<FONT COLOR=ff0000>己作废</FONT>";
             }
@@ -180,9 +180,9 @@ public class web_Count : System.Web.UI.Page
             T1.Rows.Add(Rw1);
         }
         // The total covers every entry of the range, not only this page's.
-        foreach (DataRow Dt in Dt1.Rows)
+        foreach (DataRow Dr in Dt1.Rows)
         {
-            portSums += Convert.ToDecimal(Dt["account_price"]);
+            Total += Convert.ToDecimal(Dr["account_price"]);
         }
         Rw1 = new HtmlTableRow();
         Rw1.Attributes["class"] = "list_tdD";
@@ -191,7 +191,7 @@ public class web_Count : System.Web.UI.Page
         Rw1.Controls.Add(C0);
 
         C0 = new HtmlTableCell();
-        C0.InnerHtml = portSums +"元";
+        C0.InnerHtml = Total +"元";
         Rw1.Controls.Add(C0);
         C0 = new HtmlTableCell();
         C0.InnerHtml = Fy;
