@@ -21,7 +21,7 @@ public partial class Tool_YZM : System.Web.UI.Page
 
     public void IMG()
     {
-        string i = string.Empty;
+        string code = string.Empty;
         Color[] colors = new Color[] { Color.FromArgb(255, 0, 255), Color.FromArgb(218, 112, 147), Color.FromArgb(186, 85, 211), Color.FromArgb(0, 128, 128), Color.FromArgb(255, 215, 0) };
         Color[] colors1 = new Color[] {  Color.FromArgb(255, 240, 245), Color.FromArgb(255, 250, 240), Color.FromArgb(240, 248, 255) };
         string[] fonts = { "Arial" };
@@ -40,13 +40,13 @@ public partial class Tool_YZM : System.Web.UI.Page
                 // 2^32 is not a multiple of 27, so the modulo makes the first few characters very
                 // slightly more likely; each pick is still drawn from the cryptographic generator,
                 // not from rnd.
-                i += chars[BitConverter.ToUInt32(buffer, 0) % (uint)chars.Length]; //转换成string类型
+                code += chars[BitConverter.ToUInt32(buffer, 0) % (uint)chars.Length]; //转换成string类型
             }
         }
 
         // The session value must be stored before the image is sent, because the later form check
         // compares against it.
-        Session["YZM"] = i; //存储到session中，以便于验证
+        Session["YZM"] = code; //存储到session中，以便于验证
 
         Bitmap bitmap = new Bitmap(100, 40);//创建Bitmap（位图类）
         Graphics graphics = Graphics.FromImage(bitmap);//创建绘图对象
@@ -68,13 +68,13 @@ public partial class Tool_YZM : System.Web.UI.Page
 
         // Each glyph sits 20 pixels to the right of the previous one, so four characters span
         // about 80 of the 100 pixels.
-        for (int j = 0; j < i.Length; j++)//循环每个字符
+        for (int j = 0; j < code.Length; j++)//循环每个字符
         {
             //更改字体，更改颜色（粉红）
             string f = fonts[rnd.Next(fonts.Length)];
             using (Font font = new Font( f, 20,FontStyle.Bold))
             {
-                graphics.DrawString((i[j].ToString()), font, gBr, j * 20, 5);
+                graphics.DrawString(code[j].ToString(), font, gBr, j * 20, 5);
             }
         }
 

@@ -21,10 +21,10 @@ public class web_A_Class : System.Web.UI.Page
 
     protected void Page_Load(object sender, EventArgs e)
     {
-        Cookie YongHu = new Cookie();
+        Cookie cookie = new Cookie();
         // A visitor who is not logged in is sent to the login page; Response.Redirect ends the
         // request by default, so nothing below runs for them.
-        if (YongHu.YongHu() == "")
+        if (cookie.YongHu() == "")
         {
             Response.Redirect("~/FK_ADMIN/Login.aspx");
         }
@@ -147,23 +147,23 @@ public class web_A_Class : System.Web.UI.Page
     public void Add()
     {
         var SaveSql = new SQL_Data();
-        string ErrorStrig = "";
+        string ErrorString = "";
         bool Error = false;
         // The name is checked before the URL, so only the first missing field is reported.
         if (Menu_Name.Text == "")
         {
-            ErrorStrig = "请输入菜单名称！";
+            ErrorString = "请输入菜单名称！";
             Error = true;
         }
         else if (Menu_Url.Text == "")
         {
-            ErrorStrig = "请输入链接地址！";
+            ErrorString = "请输入链接地址！";
             Error = true;
         }
         if (Error)
         {
             // history.go(-1) sends the browser back to the form after the alert.
-            Response.Write("<script language='javascript'>alert('" + ErrorStrig + "');history.go(-1);</script>");
+            Response.Write("<script language='javascript'>alert('" + ErrorString + "');history.go(-1);</script>");
             return;
         }
 
@@ -216,21 +216,21 @@ public class web_A_Class : System.Web.UI.Page
     public void Edit()
     {
         var SaveSql = new SQL_Data();
-        string ErrorStrig = "";
+        string ErrorString = "";
         bool Error = false;
         if (Menu_Name.Text == "")
         {
-            ErrorStrig = "请输入菜单名称！";
+            ErrorString = "请输入菜单名称！";
             Error = true;
         }
         else if (Menu_Url.Text == "")
         {
-            ErrorStrig = "请输入链接地址！";
+            ErrorString = "请输入链接地址！";
             Error = true;
         }
         if (Error)
         {
-            Response.Write("<script language='javascript'>alert('" + ErrorStrig + "');history.go(-1);</script>");
+            Response.Write("<script language='javascript'>alert('" + ErrorString + "');history.go(-1);</script>");
             return;
         }
 
@@ -277,21 +277,21 @@ public class web_A_Class : System.Web.UI.Page
     public void Add_D()
     {
         var SaveSql = new SQL_Data();
-        string ErrorStrig = "";
+        string ErrorString = "";
         bool Error = false;
         if (Menu_Name.Text == "")
         {
-            ErrorStrig = "请输入菜单名称！";
+            ErrorString = "请输入菜单名称！";
             Error = true;
         }
         else if (Menu_Url.Text == "")
         {
-            ErrorStrig = "请输入链接地址！";
+            ErrorString = "请输入链接地址！";
             Error = true;
         }
         if (Error)
         {
-            Response.Write("<script language='javascript'>alert('" + ErrorStrig + "');history.go(-1);</script>");
+            Response.Write("<script language='javascript'>alert('" + ErrorString + "');history.go(-1);</script>");
             return;
         }
 

@@ -12,8 +12,8 @@ public partial class web_A_income : System.Web.UI.Page
 {
     protected void Page_Load(object sender, EventArgs e)
     {
-        Cookie Me = new Cookie();
-        if (Me.YongHu() == "")
+        Cookie cookie = new Cookie();
+        if (cookie.YongHu() == "")
         {
             Response.Redirect("~/FK_ADMIN/Login.aspx");
         }
@@ -32,19 +32,19 @@ public partial class web_A_income : System.Web.UI.Page
                 int.TryParse(Request.QueryString["Id"], out Id);
                 // The Id is always a number here, since TryParse leaves 0 when the query value is
                 // missing or not an integer, so only a whole number reaches the SQL text.
-                DataTable Banner = SQL.ReadTable("select * from jxc_income_pay where income_id=" + Id);
+                DataTable Dt = SQL.ReadTable("select * from jxc_income_pay where income_id=" + Id);
                 // An Id that matches no record gets the error page.
-                if (Banner.Rows.Count == 0)
+                if (Dt.Rows.Count == 0)
                 {
                     Response.Redirect("/tool/error.aspx?title=\"页面不存在\"");
                 }
-                this.income_pay_name.Text = Banner.Rows[0]["income_pay_name"].ToString();
-                this.income_pay_text.Text = Banner.Rows[0]["income_pay_text"].ToString();
+                this.income_pay_name.Text = Dt.Rows[0]["income_pay_name"].ToString();
+                this.income_pay_text.Text = Dt.Rows[0]["income_pay_text"].ToString();
                 // Matches the dropdown by display text, not value; every item with equal text is
                 // selected, and if none match the default selection stays.
                 for (int i = 0; i < income_pay.Items.Count; i++)
                 {
-                    if (income_pay.Items[i].Text == Banner.Rows[0]["income_pay"].ToString())
+                    if (income_pay.Items[i].Text == Dt.Rows[0]["income_pay"].ToString())
                     {
                         this.income_pay.Items[i].Selected = true;
                     }
@@ -80,18 +80,18 @@ public partial class web_A_income : System.Web.UI.Page
     {
         SQL_Data SQL = new SQL_Data();
         String Message = "";
-        Boolean Flage = false;
+        Boolean Flag = false;
         if (this.income_pay_name.Text == "")
         {
             Message = "请输入收支方式！";
-            Flage = true;
+            Flag = true;
         }
         else if (this.income_pay_text.Text == "")
         {
             Message = "请输入链接地址！";
-            Flage = true;
+            Flag = true;
         }
-        if (Flage)
+        if (Flag)
         {
             // Message is one of the fixed literals above, so it is written into the script without
             // encoding, while the user-typed name below is encoded.
@@ -124,18 +124,18 @@ public partial class web_A_income : System.Web.UI.Page
     {
         SQL_Data SQL = new SQL_Data();
         String Message = "";
-        Boolean Flage = false;
+        Boolean Flag = false;
         if (this.income_pay_name.Text == "")
         {
             Message = "请输入收支方式！";
-            Flage = true;
+            Flag = true;
         }
         else if (this.income_pay_text.Text == "")
         {
             Message = "请输入链接地址！";
-            Flage = true;
+            Flag = true;
         }
-        if (Flage)
+        if (Flag)
         {
             Response.Write("<script language='javascript'>alert('" + Message + "');history.go(-1);</script>");
             return;

@@ -46,32 +46,32 @@ public partial class web_Z_Config : System.Web.UI.Page
     }
     protected void Const_save_Click(object sender, EventArgs e)
     {
-        string Me = "";
-        bool str = false;
+        string Message = "";
+        bool Error = false;
         // Only the name (Const_0) and address (Const_1) are required; the first missing one sets
         // the message.
         if (Const_0.Text == "")
         {
-            Me = "请输入网站（单位）名称！";
-            str = true;
+            Message = "请输入网站（单位）名称！";
+            Error = true;
         }
         else if (Const_1.Text == "")
         {
-            Me = "请输入网站地址！";
-            str = true;
+            Message = "请输入网站地址！";
+            Error = true;
         }
-        if (str)
+        if (Error)
         {
-            Response.Write("<script language='javascript'>alert('" + Me + "');history.go(-1);</script>");
+            Response.Write("<script language='javascript'>alert('" + Message + "');history.go(-1);</script>");
             return;
         }
         string[] fieldarr = new string[1];
         string[] valuearr = new string[1];
         // Must match the split order in once(); a "‖" typed into any box shifts every later field
         // on the next load.
-        string strdate = Const_0.Text + "‖" + Const_1.Text + "‖" + Const_2.Text + "‖" + Const_3.Text + "‖" + Const_4.Text + "‖" + Const_5.Text + "‖" + Const_6.Text + "‖" + Const_7.Text + "‖" + Const_8.Text + "‖" + Const_9.Text;
+        string Config = Const_0.Text + "‖" + Const_1.Text + "‖" + Const_2.Text + "‖" + Const_3.Text + "‖" + Const_4.Text + "‖" + Const_5.Text + "‖" + Const_6.Text + "‖" + Const_7.Text + "‖" + Const_8.Text + "‖" + Const_9.Text;
         fieldarr[0] = "WEB_Config";
-        valuearr[0] = strdate;
+        valuearr[0] = Config;
         SQL_Data data = new SQL_Data();
         if (data.UpRow(fieldarr, valuearr, 1, "Select top 1 * From jxc_Config") == true)
         {
