@@ -16,9 +16,9 @@ public class web_B_account_list : web_B_accout_list
         {
             cs_company.Items.Clear();
             cs_company.Items.Add(new ListItem("无", "0"));
-            foreach (DataRow DataRow in new SQL_Data().ReadTable("select * from jxc_sever order by Sever_ID").Rows)
+            foreach (DataRow dr in new SQL_Data().ReadTable("select * from jxc_sever order by Sever_ID").Rows)
             {
-                cs_company.Items.Add(new ListItem(DataRow["Sever_company"].ToString(), DataRow["Sever_ID"].ToString()));
+                cs_company.Items.Add(new ListItem(dr["Sever_company"].ToString(), dr["Sever_ID"].ToString()));
             }
         }
     }
@@ -27,12 +27,12 @@ public class web_B_account_list : web_B_accout_list
     {
         cs_name.Items.Clear();
         cs_name.Items.Add(new ListItem("无", "0"));
-        foreach (DataRow DataRow in new SQL_Data().ReadTable("select * from jxc_sever order by Sever_ID").Rows)
+        foreach (DataRow dr in new SQL_Data().ReadTable("select * from jxc_sever order by Sever_ID").Rows)
         {
             // The company is matched on its text, as the base page matches clients.
-            if (DataRow["Sever_company"].ToString() == cs_company.SelectedItem.Text)
+            if (dr["Sever_company"].ToString() == cs_company.SelectedItem.Text)
             {
-                cs_name.Items.Add(new ListItem(DataRow["Sever_name"].ToString(), DataRow["Sever_ID"].ToString()));
+                cs_name.Items.Add(new ListItem(dr["Sever_name"].ToString(), dr["Sever_ID"].ToString()));
             }
         }
     }

@@ -55,13 +55,13 @@ public partial class web_B_accout_list : System.Web.UI.Page
                 Response.Write("<script language='javascript'>alert('" + ErrorString + "');history.go(-1);</script>");
                 return;
             }
-            SQL_Data SQL_Data = new SQL_Data();
+            SQL_Data SQL = new SQL_Data();
             // Status is set first and the settlement date second; both use the same filtered id
             // list, so they touch the same rows.
             String Sql = "update jxc_account set account_status=1  where account_Id in (" + Ids + ")";
-            SQL_Data.ACC_SQL(Sql);
+            SQL.ACC_SQL(Sql);
             Sql = "update jxc_account set account_balance_data='" + Q(System.DateTime.Now.ToString()) + "' where account_Id in (" + Ids + ")";
-            SQL_Data.ACC_SQL(Sql);
+            SQL.ACC_SQL(Sql);
             // After settling, only the entries just settled are listed again, and the pager links
             // carry Action=js.
             Sql1 = "select * from jxc_account where account_Id in (" + Ids + ")";
@@ -294,20 +294,20 @@ public partial class web_B_accout_list : System.Web.UI.Page
 
 
 
-        SQL_Data SQL_Data = new SQL_Data();
-        DataTable DataTable = SQL_Data.ReadTable("select * from jxc_client  order by client_ID");
+        SQL_Data SQL = new SQL_Data();
+        DataTable dt = SQL.ReadTable("select * from jxc_client  order by client_ID");
         cs_company.Items.Clear();
         ListItem LI_L = new ListItem();
         // The "无" entry with value 0 always comes first, ahead of the clients in client_ID order.
         LI_L.Value = "0";
         LI_L.Text = "无";
         cs_company.Items.Add(LI_L);
-        for (var i = 1; i < DataTable.Rows.Count + 1; i++)
+        for (var i = 1; i < dt.Rows.Count + 1; i++)
         {
             LI_L = new ListItem();
-            DataRow DataRow = DataTable.Rows[i - 1];
-            LI_L.Value = DataRow["client_ID"].ToString();
-            LI_L.Text = DataRow["client_company"].ToString();
+            DataRow dr = dt.Rows[i - 1];
+            LI_L.Value = dr["client_ID"].ToString();
+            LI_L.Text = dr["client_company"].ToString();
             cs_company.Items.Add(LI_L);
         }
 
@@ -318,21 +318,21 @@ public partial class web_B_accout_list : System.Web.UI.Page
     #region 选择单位
     protected void cs_company_SelectedIndexChanged(object sender, EventArgs e)
     {
-        SQL_Data SQL_Data = new SQL_Data();
+        SQL_Data SQL = new SQL_Data();
         // This matches on the company's display text, not its id, so every client row with that
         // company name is offered as a contact.
-        DataTable DataTable = SQL_Data.ReadTable("select * from jxc_client  where client_company='"+Q(cs_company.SelectedItem.Text)+"' order by client_ID");
+        DataTable dt = SQL.ReadTable("select * from jxc_client  where client_company='"+Q(cs_company.SelectedItem.Text)+"' order by client_ID");
         cs_name.Items.Clear();
         ListItem LI_L = new ListItem();
         LI_L.Value = "0";
         LI_L.Text = "无";
         cs_name.Items.Add(LI_L);
-        for (var i = 1; i < DataTable.Rows.Count + 1; i++)
+        for (var i = 1; i < dt.Rows.Count + 1; i++)
         {
             LI_L = new ListItem();
-            DataRow DataRow = DataTable.Rows[i - 1];
-            LI_L.Value = DataRow["client_ID"].ToString();
-            LI_L.Text = DataRow["client_name"].ToString();
+            DataRow dr = dt.Rows[i - 1];
+            LI_L.Value = dr["client_ID"].ToString();
+            LI_L.Text = dr["client_name"].ToString();
             cs_name.Items.Add(LI_L);
         }
 
