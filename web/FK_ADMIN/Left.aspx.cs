@@ -35,11 +35,11 @@ public class Admin_Left : System.Web.UI.Page, System.Web.SessionState.IRequiresS
             // 输出菜单项列表头
             CaiDan = CaiDan + "<div Class=menu_list STYLE=WIDTH: 158px id=submenu" + j + " STYLE=display:none><ul>";
             //输出菜单项
-            foreach (string kk in Menus[j, 2].ToString().Split('‖'))
+            foreach (string item in Menus[j, 2].ToString().Split('‖'))
             {
                 // Each '‖' piece becomes one list item, while '|' stays inside the item so a list
                 // page and its "add" link share a line.
-                CaiDan = CaiDan + "<li>" + kk + "</li>";
+                CaiDan = CaiDan + "<li>" + item + "</li>";
             }
             //输出菜单列表结束
             CaiDan += "</ul></DIV></DIV>";
